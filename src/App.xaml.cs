@@ -382,7 +382,7 @@ namespace wifiProtSL
                 {
                     try
                     {
-                        _osVersion = Environment.OSVersion.ToString();
+                        _osVersion = System.Environment.OSVersion.ToString();
                     }
                     catch (Exception e)
                     {
@@ -427,7 +427,7 @@ namespace wifiProtSL
         private void Application_UnhandledException(object sender, ApplicationUnhandledExceptionEventArgs e)
         {
             Logger.Instance.LogAndReportException(e.ExceptionObject);
-            MessageBox.Show(String.Format("An unhandled exception has been caught. This usually means there is a serious problem on your computer. Please make a screenshot of this error and send it to our support team.\n\nThank you.\n\n\nException Details:\n{0}\n\nStackTrace:\n{1}",
+            System.Windows.MessageBox.Show(String.Format("An unhandled exception has been caught. This usually means there is a serious problem on your computer. Please make a screenshot of this error and send it to our support team.\n\nThank you.\n\n\nException Details:\n{0}\n\nStackTrace:\n{1}",
                                           e.ExceptionObject.Message, e.ExceptionObject.StackTrace),
                             "ERROR",
                             MessageBoxButton.OK);
@@ -750,7 +750,7 @@ namespace wifiProtSL
                 }
                 catch (ArgumentOutOfRangeException)
                 {
-                    MessageBox.Show("Your current screen resolution is lower than the minimum supported resolution.");
+                    System.Windows.MessageBox.Show("Your current screen resolution is lower than the minimum supported resolution.");
                 }
             }
             // False is returned only after both sizes fail, and the caller then closes the window.
@@ -871,7 +871,7 @@ namespace wifiProtSL
             {
                 // The paths and log file are set up first because Logger writes to AppLogPath; the
                 // start banner is logged only after that path exists.
-                MyDocsPath = System.Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+                MyDocsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
                 wifiProtPath = Path.Combine(MyDocsPath, "Wifi Protector");
                 /*
                  * Credentials do not look like granted into MyDocuments by default (?) 
@@ -884,7 +884,7 @@ namespace wifiProtSL
                 }
                 catch (Exception e1)
                 {
-                    MessageBox.Show("WifiProtHelper initialization failed: " + e1.Message);
+                    System.Windows.MessageBox.Show("WifiProtHelper initialization failed: " + e1.Message);
                     Application.Current.MainWindow.Close();
                     return;
                 }
@@ -922,7 +922,7 @@ namespace wifiProtSL
                     {
                         Utils.logUserEvent(UserLogEvent.Client2ServiceConnectError, "GUI_failed_to_connect");
                         Logger.Instance.LogAndReportException("ERROR: SL.App.InitializeMainPage: ", new Exception("could not connect to wifiProtService"));
-                        MessageBox.Show("Could not connect to WiFi Protector service. Please make sure that the service is running or contact our support to help you with this operation.", "ERROR", MessageBoxButton.OK);
+                        System.Windows.MessageBox.Show("Could not connect to WiFi Protector service. Please make sure that the service is running or contact our support to help you with this operation.", "ERROR", MessageBoxButton.OK);
                         Application.Current.MainWindow.Close();
                         return;
                     }

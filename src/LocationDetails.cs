@@ -1,3 +1,5 @@
+using wifiProtSL.Misc;
+
 namespace wifiProtSL
 {
     /// <summary>

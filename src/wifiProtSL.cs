@@ -295,10 +295,6 @@ namespace wifiProtSL
 
     #region Enum
 
-    public enum AVStatus { NotInstalled = 0, Installed, Downloading };
-    public enum ThreatImportance { Low = 0, Medium, High };
-    public enum ThreatAction { Delete = 5, Quarantine = 7, Disinfect = 10, Ignore = 11, None = -1 } ;
-    public enum ScanType { Quick = 0, Full, Custom };
     public enum ScanActionType { BY_GUI = 0, BY_SERVICE } ;
     public enum AVIgnoredType { FOLDER = 0, FILE };
     public enum eLicenseType { Undefined = 0, Ads, Paid };
@@ -450,31 +446,6 @@ namespace wifiProtSL.Misc
     [Flags]
     public enum RegistryValueOptions { None = 0, DoNotExpandEnvironmentNames = 1 };
     #endregion
-}
-
-namespace wifiProtSL.LogUserEvent
-{
-    // /////////// //
-    // Service(s)  //
-    // User        //
-    // /////////// //
-
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName = "LogUserEvent.userLogSoap")]
-    public interface userLogSoap
-    {
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern = true, Action = "http://tempuri.org/logEvent2", ReplyAction = "*")]
-        System.IAsyncResult BeginlogEvent2(string uniqueID, string eventName, string eventValue, byte productID, System.AsyncCallback callback, object asyncState);
-
-        void EndlogEvent2(System.IAsyncResult result);
-
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults = true)]
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern = true, Action = "http://tempuri.org/logEvent", ReplyAction = "*")]
-        System.IAsyncResult BeginlogEvent(string uniqueID, string eventName, string eventValue, System.AsyncCallback callback, object asyncState);
-
-        void EndlogEvent(System.IAsyncResult result);
-    }
 }
 
 namespace wifiProtSL.LogError

@@ -3,7 +3,6 @@ namespace wifiProtSL.LogUserEvent {
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="LogUserEvent.userLogSoap")]
     public interface userLogSoap {
         

@@ -1,0 +1,164 @@
+// Stand-in for Silverlight 5's controls (core, SDK and Toolkit): values stored, events raised,
+// no layout and no drawing.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Media;
+
+namespace System.Windows.Controls
+{
+    public class Control : FrameworkElement
+    {
+        public Brush BorderBrush { get; set; }
+        public Brush Foreground { get; set; }
+    }
+
+    public class ContentControl : Control
+    {
+        public object Content { get; set; }
+    }
+
+    public class UserControl : Control
+    {
+        public UIElement Content { get; set; }
+    }
+
+    public class Panel : FrameworkElement
+    {
+        public List<UIElement> Children { get; } = new List<UIElement>();
+    }
+
+    public class Grid : Panel { }
+    public class StackPanel : Panel { }
+
+    public class TextBlock : FrameworkElement
+    {
+        public string Text { get; set; }
+    }
+
+    public class TextBox : Control
+    {
+        string text = string.Empty;
+        public string Text { get { return text; } set { text = value ?? string.Empty; SelectionStart = 0; SelectionLength = 0; } }
+        public int SelectionStart { get; set; }
+        public int SelectionLength { get; set; }
+
+        public string SelectedText
+        {
+            get { return text.Substring(SelectionStart, SelectionLength); }
+            set
+            {
+                text = text.Substring(0, SelectionStart) + value + text.Substring(SelectionStart + SelectionLength);
+                SelectionLength = 0;
+            }
+        }
+    }
+
+    public class Image : FrameworkElement
+    {
+        public static readonly DependencyProperty SourceProperty = DependencyProperty.Register("Source", typeof(ImageSource), typeof(Image), null);
+        public event EventHandler<ExceptionRoutedEventArgs> ImageFailed;
+
+        internal void RaiseImageFailed(Exception ex)
+        {
+            if (ImageFailed != null) ImageFailed(this, new ExceptionRoutedEventArgs { ErrorException = ex });
+        }
+    }
+
+    public class Button : Primitives.ButtonBase { }
+    public class HyperlinkButton : Primitives.ButtonBase { }
+    public class CheckBox : Primitives.ToggleButton { }
+
+    public class ContextMenu : FrameworkElement
+    {
+        public List<object> Items { get; } = new List<object>();
+        public bool IsOpen { get; set; }
+        public double HorizontalOffset { get; set; }
+        public double VerticalOffset { get; set; }
+    }
+
+    public class MenuItem : Primitives.ButtonBase
+    {
+        public object Header { get; set; }
+    }
+
+    /// <summary>A modal window; Show puts it on the host's screen, setting DialogResult closes it.</summary>
+    public class ChildWindow : ContentControl
+    {
+        internal static readonly List<ChildWindow> OpenWindows = new List<ChildWindow>();
+        bool? dialogResult;
+
+        public bool? DialogResult
+        {
+            get { return dialogResult; }
+            set { dialogResult = value; OpenWindows.Remove(this); }
+        }
+
+        public void Show()
+        {
+            if (!OpenWindows.Contains(this)) OpenWindows.Add(this);
+        }
+    }
+
+    public class SelectionChangedEventArgs : RoutedEventArgs { }
+    public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
+
+    public class ListBox : Control
+    {
+        int selectedIndex = -1;
+        public IEnumerable ItemsSource { get; set; }
+        public string DisplayMemberPath { get; set; }
+        public event SelectionChangedEventHandler SelectionChanged;
+
+        public int SelectedIndex
+        {
+            get { return selectedIndex; }
+            set
+            {
+                if (selectedIndex == value) return;
+                selectedIndex = value;
+                if (SelectionChanged != null) SelectionChanged(this, new SelectionChangedEventArgs());
+            }
+        }
+
+        public object SelectedItem
+        {
+            get { return selectedIndex < 0 || ItemsSource == null ? null : ItemsSource.Cast<object>().ElementAtOrDefault(selectedIndex); }
+        }
+    }
+
+    public class DataGrid : Control
+    {
+        public IEnumerable ItemsSource { get; set; }
+    }
+
+    public class DataGridColumn : DependencyObject
+    {
+        public object Header { get; set; }
+    }
+}
+
+namespace System.Windows.Controls.Primitives
+{
+    public class ButtonBase : ContentControl
+    {
+        public event RoutedEventHandler Click;
+
+        /// <summary>The user's click, as the host gives it.</summary>
+        internal virtual void OnClick()
+        {
+            if (Click != null) Click(this, new RoutedEventArgs());
+        }
+    }
+
+    public class ToggleButton : ButtonBase
+    {
+        public bool? IsChecked { get; set; } = false;
+
+        internal override void OnClick()
+        {
+            IsChecked = IsChecked != true;
+            base.OnClick();
+        }
+    }
+}
