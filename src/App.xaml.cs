@@ -927,6 +927,9 @@ namespace wifiProtSL
                         return;
                     }
 
+                    // The service's ids come with its status
+                    wifiProtAppController.UpdateStatus();
+
                     // Initialize hardware id string
                     InitializeUniqueID();
 

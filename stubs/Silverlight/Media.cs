@@ -120,8 +120,9 @@ namespace System.Windows.Messaging
     /// </summary>
     public class LocalMessageReceiver
     {
+        /// <summary>The runtime holds each listening receiver for the app's lifetime.</summary>
+        static readonly List<TcpListener> Held = new List<TcpListener>();
         readonly string receiverName;
-        TcpListener listener;
 
         public LocalMessageReceiver(string receiverName) { this.receiverName = receiverName; }
 
@@ -131,9 +132,10 @@ namespace System.Windows.Messaging
             foreach (char c in receiverName) hash = (hash ^ c) * 16777619;
             try
             {
-                listener = new TcpListener(IPAddress.Loopback, 40000 + (int)(hash % 20000));
+                var listener = new TcpListener(IPAddress.Loopback, 40000 + (int)(hash % 20000));
                 listener.Server.ExclusiveAddressUse = true;
                 listener.Start();
+                lock (Held) Held.Add(listener);
             }
             catch (SocketException e)
             {

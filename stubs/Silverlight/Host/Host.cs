@@ -1,0 +1,151 @@
+// Stand-in for the Silverlight 5 out-of-browser host. It creates wifiProtSL.App, raises Startup and
+// runs the dispatcher until the main window is closed. Commands on stdin stand for the user's
+// mouse, keyboard and screen:
+//   show                 print the tree of RootVisual and of open child windows
+//   click NAME           click the button, link or check box NAME
+//   type NAME TEXT       set the text of the text box NAME
+//   select NAME INDEX    select item INDEX of the list NAME
+//   quit                 close the window
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Threading;
+
+namespace Silverlight.Host
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            Run(Console.In, Console.Out);
+            return 0;
+        }
+
+        public static void Run(TextReader input, TextWriter output)
+        {
+            var commands = new BlockingCollection<string>();
+            new Thread(() =>
+            {
+                string line;
+                while ((line = input.ReadLine()) != null) commands.Add(line);
+                commands.CompleteAdding();
+            }) { IsBackground = true }.Start();
+
+            Application app = new wifiProtSL.App();
+            Guard(app, app.RaiseStartup);
+            while (!app.MainWindow.IsClosed)
+            {
+                Guard(app, () => Dispatcher.Main.RunPending());
+                foreach (FrameworkElement element in Tree(app).OfType<FrameworkElement>()) element.RaiseLoaded();
+                string command;
+                if (commands.IsCompleted) break;
+                if (commands.TryTake(out command, 50))
+                {
+                    // A name that is not on the screen is the user's slip, not the app's.
+                    try { Execute(app, command.Trim(), output); }
+                    catch (ArgumentException e) when (e.TargetSite.Name == "Find") { output.WriteLine(e.Message); }
+                }
+            }
+            app.MainWindow.Close();
+            app.RaiseExit();
+        }
+
+        /// <summary>An exception out of the app's code goes to Application.UnhandledException.</summary>
+        static void Guard(Application app, Action action)
+        {
+            try { action(); }
+            catch (Exception e) { if (!app.RaiseUnhandledException(e)) throw; }
+        }
+
+        static void Execute(Application app, string command, TextWriter output)
+        {
+            string[] words = command.Split(new[] { ' ' }, 3);
+            switch (words[0])
+            {
+                case "": break;
+                case "show":
+                    if (app.RootVisual != null) Print(app.RootVisual, 0, output);
+                    foreach (ChildWindow window in ChildWindow.OpenWindows.ToList()) Print(window, 0, output);
+                    break;
+                case "click":
+                    ButtonBase button = Find<ButtonBase>(app, words[1]);
+                    Guard(app, button.OnClick);
+                    break;
+                case "type":
+                    TextBox box = Find<TextBox>(app, words[1]);
+                    Guard(app, () => box.Text = words.Length > 2 ? words[2] : string.Empty);
+                    break;
+                case "select":
+                    ListBox list = Find<ListBox>(app, words[1]);
+                    Guard(app, () => list.SelectedIndex = int.Parse(words[2]));
+                    break;
+                case "quit": app.MainWindow.Close(); break;
+                default: output.WriteLine("unknown command: " + words[0]); break;
+            }
+            output.Flush();
+        }
+
+        static T Find<T>(Application app, string name) where T : FrameworkElement
+        {
+            T found = Tree(app).OfType<T>().LastOrDefault(e => e.Name == name);
+            if (found == null) throw new ArgumentException("no " + typeof(T).Name + " named " + name);
+            return found;
+        }
+
+        static IEnumerable<UIElement> Tree(Application app)
+        {
+            var roots = new List<UIElement>();
+            if (app.RootVisual != null) roots.Add(app.RootVisual);
+            roots.AddRange(ChildWindow.OpenWindows);
+            return roots.SelectMany(Descendants);
+        }
+
+        static IEnumerable<UIElement> Children(UIElement element)
+        {
+            if (element is Panel) return ((Panel)element).Children;
+            if (element is UserControl && ((UserControl)element).Content != null) return new[] { ((UserControl)element).Content };
+            if (element is ContentControl && ((ContentControl)element).Content is UIElement) return new[] { (UIElement)((ContentControl)element).Content };
+            return new UIElement[0];
+        }
+
+        static IEnumerable<UIElement> Descendants(UIElement element)
+        {
+            return new[] { element }.Concat(Children(element).SelectMany(Descendants));
+        }
+
+        /// <summary>Type, x:Name, visibility and what the user reads; a collapsed element is shown without its children.</summary>
+        static void Print(UIElement element, int depth, TextWriter output)
+        {
+            var line = new List<string> { new string(' ', depth * 2) + element.GetType().Name };
+            var fe = element as FrameworkElement;
+            if (fe != null && !string.IsNullOrEmpty(fe.Name)) line.Add("#" + fe.Name);
+            if (element.Visibility == Visibility.Collapsed) line.Add("[Collapsed]");
+            if (element is TextBlock) line.Add("\"" + ((TextBlock)element).Text + "\"");
+            if (element is TextBox) line.Add("\"" + ((TextBox)element).Text + "\"");
+            if (element is ContentControl && ((ContentControl)element).Content is string) line.Add("\"" + ((ContentControl)element).Content + "\"");
+            if (element is ToggleButton) line.Add("IsChecked=" + ((ToggleButton)element).IsChecked);
+            output.WriteLine(string.Join(" ", line));
+            if (element.Visibility == Visibility.Collapsed) return;
+            var list = element as ListBox;
+            if (list != null && list.ItemsSource != null)
+            {
+                int i = 0;
+                foreach (object item in list.ItemsSource)
+                    output.WriteLine("{0}  [{1}] {2}", new string(' ', depth * 2), i++, Display(item, list.DisplayMemberPath));
+            }
+            foreach (UIElement child in Children(element)) Print(child, depth + 1, output);
+        }
+
+        static object Display(object item, string path)
+        {
+            return string.IsNullOrEmpty(path) ? item : item.GetType().GetProperty(path).GetValue(item, null);
+        }
+    }
+}
