@@ -58,11 +58,6 @@ namespace System.Windows.Controls
     {
         public static readonly DependencyProperty SourceProperty = DependencyProperty.Register("Source", typeof(ImageSource), typeof(Image), null);
         public event EventHandler<ExceptionRoutedEventArgs> ImageFailed;
-
-        internal void RaiseImageFailed(Exception ex)
-        {
-            if (ImageFailed != null) ImageFailed(this, new ExceptionRoutedEventArgs { ErrorException = ex });
-        }
     }
 
     public class Button : Primitives.ButtonBase { }

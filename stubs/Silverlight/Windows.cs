@@ -60,10 +60,7 @@ namespace System.Windows
 
     public class RoutedEventArgs : EventArgs { }
     public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
-    public class ExceptionRoutedEventArgs : RoutedEventArgs
-    {
-        public Exception ErrorException { get; internal set; }
-    }
+    public class ExceptionRoutedEventArgs : RoutedEventArgs { }
 
     public class UIElement : DependencyObject
     {
@@ -71,11 +68,6 @@ namespace System.Windows
         public Visibility Visibility { get; set; }
         public double Opacity { get; set; }
         public event Input.MouseButtonEventHandler MouseRightButtonUp;
-
-        internal void RaiseMouseRightButtonUp(Point position)
-        {
-            if (MouseRightButtonUp != null) MouseRightButtonUp(this, new Input.MouseButtonEventArgs(position));
-        }
     }
 
     public class FrameworkElement : UIElement
