@@ -44,6 +44,7 @@ namespace wifiProtSL.Tests
         public void AvStatusTravelsAsKeyValueEntries()
         {
             var listener = new TcpListener(IPAddress.Loopback, 3552);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             try
             {
