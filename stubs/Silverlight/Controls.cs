@@ -40,8 +40,10 @@ namespace System.Windows.Controls
     {
         string text = string.Empty;
         public string Text { get { return text; } set { text = value ?? string.Empty; SelectionStart = 0; SelectionLength = 0; } }
-        public int SelectionStart { get; set; }
-        public int SelectionLength { get; set; }
+        int selectionStart, selectionLength;
+        /// <summary>A selection past the end of the text is cut to the text, as Silverlight does.</summary>
+        public int SelectionStart { get { return selectionStart; } set { selectionStart = Math.Min(value, text.Length); SelectionLength = selectionLength; } }
+        public int SelectionLength { get { return selectionLength; } set { selectionLength = Math.Min(value, text.Length - selectionStart); } }
 
         public string SelectedText
         {
@@ -56,18 +58,37 @@ namespace System.Windows.Controls
 
     public class Image : FrameworkElement
     {
-        public static readonly DependencyProperty SourceProperty = DependencyProperty.Register("Source", typeof(ImageSource), typeof(Image), null);
+        public static readonly DependencyProperty SourceProperty = DependencyProperty.Register("Source", typeof(ImageSource), typeof(Image), new PropertyMetadata(SourceChanged));
         public event EventHandler<ExceptionRoutedEventArgs> ImageFailed;
+
+        /// <summary>"/Assembly;component/Path" that the assembly does not embed fails on the next dispatcher turn.</summary>
+        static void SourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var bitmap = e.NewValue as Media.Imaging.BitmapImage;
+            if (bitmap == null) return;
+            string[] parts = bitmap.UriSource.OriginalString.TrimStart('/').Split(new[] { ";component/" }, StringSplitOptions.None);
+            var assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == parts[0]);
+            if (assembly != null && parts.Length == 2 && assembly.GetManifestResourceInfo(parts[1]) != null) return;
+            var image = (Image)d;
+            d.Dispatcher.BeginInvoke(() => { if (image.ImageFailed != null) image.ImageFailed(image, new ExceptionRoutedEventArgs()); });
+        }
     }
 
     public class Button : Primitives.ButtonBase { }
     public class HyperlinkButton : Primitives.ButtonBase { }
     public class CheckBox : Primitives.ToggleButton { }
 
+    /// <summary>A pop-up menu; while IsOpen it is on the host's screen.</summary>
     public class ContextMenu : FrameworkElement
     {
+        internal static readonly List<ContextMenu> OpenMenus = new List<ContextMenu>();
         public List<object> Items { get; } = new List<object>();
-        public bool IsOpen { get; set; }
+
+        public bool IsOpen
+        {
+            get { return OpenMenus.Contains(this); }
+            set { if (value) { if (!IsOpen) OpenMenus.Add(this); } else OpenMenus.Remove(this); }
+        }
         public double HorizontalOffset { get; set; }
         public double VerticalOffset { get; set; }
     }

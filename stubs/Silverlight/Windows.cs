@@ -68,6 +68,12 @@ namespace System.Windows
         public Visibility Visibility { get; set; }
         public double Opacity { get; set; }
         public event Input.MouseButtonEventHandler MouseRightButtonUp;
+
+        /// <summary>The user's right click, as the host gives it.</summary>
+        internal void RaiseMouseRightButtonUp()
+        {
+            if (MouseRightButtonUp != null) MouseRightButtonUp(this, new Input.MouseButtonEventArgs(new Point()));
+        }
     }
 
     public class FrameworkElement : UIElement

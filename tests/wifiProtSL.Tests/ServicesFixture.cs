@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Xunit;
 
 namespace wifiProtSL.Tests
 {
@@ -30,4 +31,8 @@ namespace wifiProtSL.Tests
             Reports.Stop();
         }
     }
+
+    /// <summary>One service for every class that talks to it, as the app's connection to port 2552 stays open.</summary>
+    [CollectionDefinition("Services")]
+    public class ServicesCollection : ICollectionFixture<ServicesFixture> { }
 }

@@ -9,7 +9,8 @@ using Xunit;
 namespace wifiProtSL.Tests
 {
     /// <summary>Settings, configuration, registry and error reports, as the start uses them.</summary>
-    public class SettingsTests : IClassFixture<ServicesFixture>
+    [Collection("Services")]
+    public class SettingsTests
     {
         readonly ServicesFixture services;
 

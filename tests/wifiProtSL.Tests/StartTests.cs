@@ -1,44 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using Xunit;
 
 namespace wifiProtSL.Tests
 {
-    /// <summary>The app started as a user starts it: the host process, against the service process.</summary>
-    public class StartTests : IDisposable
+    /// <summary>The start: main page, no service, second instance.</summary>
+    public class StartTests : HostProcesses
     {
-        readonly string home = Path.Combine(Path.GetTempPath(), "wifiProt-start-" + Guid.NewGuid().ToString("N"));
-        Process service;
-
-        public StartTests() { Directory.CreateDirectory(home); }
-
-        public void Dispose()
-        {
-            if (service != null && !service.HasExited) service.Kill();
-        }
-
-        Process Start(string exe, string arguments)
-        {
-            var info = new ProcessStartInfo("mono", exe + " " + arguments)
-            {
-                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true,
-                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory
-            };
-            info.EnvironmentVariables["HOME"] = home;
-            info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            return Process.Start(info);
-        }
-
-        void StartService()
-        {
-            service = Start("wifiProtSvc.exe", "--state \"" + Path.Combine(home, "svc") + "\" --install \"" + AppDomain.CurrentDomain.BaseDirectory + "\"");
-            service.StandardOutput.ReadLine();
-        }
-
-        string AppLog { get { return File.ReadAllText(Path.Combine(home, "Wifi Protector", "App.log")); } }
-
         [Fact]
         public void StartShowsTheMainPage()
         {
@@ -52,8 +21,8 @@ namespace wifiProtSL.Tests
             Assert.StartsWith("MainPageWifiProt", screen);
             Assert.Contains("WP Start", AppLog);
             Assert.Contains("WP End", AppLog);
-            Assert.Contains("DB.Gui.LoadedBefore=True", File.ReadAllText(Path.Combine(home, "svc", "settings.txt")));
-            Assert.Contains("applicationInitialize=4.0.1.000", File.ReadAllText(Path.Combine(home, "svc", "events.log")));
+            Assert.Contains("DB.Gui.LoadedBefore=True", ServiceFile("settings.txt"));
+            Assert.Contains("applicationInitialize=4.0.1.000", ServiceFile("events.log"));
         }
 
         [Fact]

@@ -2,9 +2,11 @@
 // runs the dispatcher until the main window is closed. Commands on stdin stand for the user's
 // mouse, keyboard and screen:
 //   show                 print the tree of RootVisual and of open child windows
-//   click NAME           click the button, link or check box NAME
+//   click NAME           click the button, link, check box or menu item (by its header) NAME
+//   rightclick NAME      right-click the element NAME
 //   type NAME TEXT       set the text of the text box NAME
 //   select NAME INDEX    select item INDEX of the list NAME
+//   select NAME START LENGTH  select LENGTH characters from START in the text box NAME
 //   quit                 close the window
 using System;
 using System.Collections;
@@ -73,16 +75,29 @@ namespace Silverlight.Host
                 case "show":
                     if (app.RootVisual != null) Print(app.RootVisual, 0, output);
                     foreach (ChildWindow window in ChildWindow.OpenWindows.ToList()) Print(window, 0, output);
+                    foreach (ContextMenu menu in ContextMenu.OpenMenus.ToList()) Print(menu, 0, output);
                     break;
                 case "click":
                     ButtonBase button = Find<ButtonBase>(app, words[1]);
                     Guard(app, button.OnClick);
+                    break;
+                case "rightclick":
+                    UIElement element = Find<FrameworkElement>(app, words[1]);
+                    Guard(app, element.RaiseMouseRightButtonUp);
                     break;
                 case "type":
                     TextBox box = Find<TextBox>(app, words[1]);
                     Guard(app, () => box.Text = words.Length > 2 ? words[2] : string.Empty);
                     break;
                 case "select":
+                    string[] numbers = words[2].Split(' ');
+                    if (numbers.Length == 2)
+                    {
+                        TextBox selected = Find<TextBox>(app, words[1]);
+                        selected.SelectionStart = int.Parse(numbers[0]);
+                        selected.SelectionLength = int.Parse(numbers[1]);
+                        break;
+                    }
                     ListBox list = Find<ListBox>(app, words[1]);
                     Guard(app, () => list.SelectedIndex = int.Parse(words[2]));
                     break;
@@ -94,7 +109,7 @@ namespace Silverlight.Host
 
         static T Find<T>(Application app, string name) where T : FrameworkElement
         {
-            T found = Tree(app).OfType<T>().LastOrDefault(e => e.Name == name);
+            T found = Tree(app).OfType<T>().LastOrDefault(e => e.Name == name || (e is MenuItem && Equals((e as MenuItem).Header, name)));
             if (found == null) throw new ArgumentException("no " + typeof(T).Name + " named " + name);
             return found;
         }
@@ -104,12 +119,14 @@ namespace Silverlight.Host
             var roots = new List<UIElement>();
             if (app.RootVisual != null) roots.Add(app.RootVisual);
             roots.AddRange(ChildWindow.OpenWindows);
+            roots.AddRange(ContextMenu.OpenMenus);
             return roots.SelectMany(Descendants);
         }
 
         static IEnumerable<UIElement> Children(UIElement element)
         {
             if (element is Panel) return ((Panel)element).Children;
+            if (element is ContextMenu) return ((ContextMenu)element).Items.OfType<UIElement>();
             if (element is UserControl && ((UserControl)element).Content != null) return new[] { ((UserControl)element).Content };
             if (element is ContentControl && ((ContentControl)element).Content is UIElement) return new[] { (UIElement)((ContentControl)element).Content };
             return new UIElement[0];
@@ -130,6 +147,7 @@ namespace Silverlight.Host
             if (element is TextBlock) line.Add("\"" + ((TextBlock)element).Text + "\"");
             if (element is TextBox) line.Add("\"" + ((TextBox)element).Text + "\"");
             if (element is ContentControl && ((ContentControl)element).Content is string) line.Add("\"" + ((ContentControl)element).Content + "\"");
+            if (element is MenuItem) line.Add("\"" + ((MenuItem)element).Header + "\"");
             if (element is ToggleButton) line.Add("IsChecked=" + ((ToggleButton)element).IsChecked);
             output.WriteLine(string.Join(" ", line));
             if (element.Visibility == Visibility.Collapsed) return;
