@@ -122,6 +122,7 @@ namespace wifiProtSL
 
             avStatusBox.IsEnabled = !avStatus.bServiceIsRunning ? -1 : (avStatus.bOnAccessEnabled ? 1 : 0);
             definitionBox.IsEnabled = !avStatus.bDefinitionsAreExpired;
+            ignoredControlBox.UpdateIgnoredItems();
 
             if (scan != wifiProtAppController.ConnectedDevicesResults.Scan_Failed)
             {

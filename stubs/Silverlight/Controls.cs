@@ -146,11 +146,46 @@ namespace System.Windows.Controls
     public class DataGrid : Control
     {
         public IEnumerable ItemsSource { get; set; }
+        public List<DataGridColumn> Columns { get; } = new List<DataGridColumn>();
     }
 
     public class DataGridColumn : DependencyObject
     {
         public object Header { get; set; }
+        public virtual FrameworkElement GetCellContent(object dataItem) { return null; }
+    }
+
+    /// <summary>Each row's cell is built once from CellTemplate, with the row's item as DataContext.</summary>
+    public class DataGridTemplateColumn : DataGridColumn
+    {
+        readonly Dictionary<object, FrameworkElement> cells = new Dictionary<object, FrameworkElement>();
+        public DataTemplate CellTemplate { get; set; }
+
+        public override FrameworkElement GetCellContent(object dataItem)
+        {
+            FrameworkElement cell;
+            if (!cells.TryGetValue(dataItem, out cell))
+            {
+                cell = (FrameworkElement)CellTemplate.LoadContent();
+                cell.DataContext = dataItem;
+                cells[dataItem] = cell;
+            }
+            return cell;
+        }
+    }
+
+    /// <summary>The file dialog; the host asks the user (`file PATH`), and no answer is a cancel.</summary>
+    public class OpenFileDialog
+    {
+        internal static Func<string> Ask = () => null;
+        public IO.FileInfo File { get; private set; }
+
+        public bool? ShowDialog()
+        {
+            string path = Ask();
+            File = path == null ? null : new IO.FileInfo(path);
+            return path != null;
+        }
     }
 }
 

@@ -230,4 +230,10 @@ namespace System.Windows.Threading
             }
         }
     }
+
+    /// <summary>Posts to the UI thread's queue, so a BackgroundWorker's completion runs there, as in Silverlight.</summary>
+    public class DispatcherSynchronizationContext : System.Threading.SynchronizationContext
+    {
+        public override void Post(System.Threading.SendOrPostCallback d, object state) { Dispatcher.Main.BeginInvoke(() => d(state)); }
+    }
 }

@@ -197,6 +197,16 @@ namespace System.Windows
     }
 }
 
+namespace System.Windows
+{
+    /// <summary>A cell or item template: LoadContent builds a new element tree from its XAML each time.</summary>
+    public class DataTemplate : DependencyObject
+    {
+        internal Func<DependencyObject> Build;
+        public DependencyObject LoadContent() { return Build(); }
+    }
+}
+
 namespace System.Windows.Ink { internal class NamespaceHolder { } }
 namespace System.Windows.Documents { internal class NamespaceHolder { } }
 namespace System.Windows.Data { internal class NamespaceHolder { } }

@@ -1,7 +1,8 @@
 // Stand-in for Silverlight's XAML parser behind Application.LoadComponent: it builds the element
 // tree from the XAML embedded in the component's assembly (elements, x:Name, simple attributes,
 // children and content, event attributes bound to the component's methods). Property elements
-// that nothing here needs (row definitions, transforms) are skipped.
+// that nothing here needs (row definitions, transforms) are skipped; a DataTemplate builds its
+// content anew on each LoadContent.
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -93,6 +94,9 @@ namespace System.Windows.Markup
         {
             Type type = ResolveType(xml.Name, context);
             if (type == null) return null;
+            // A template's content is built anew for each use, with a name scope of its own.
+            if (type == typeof(DataTemplate))
+                return new DataTemplate { Build = () => (DependencyObject)Create(xml.Elements().First(), new Context { Component = context.Component, Assembly = context.Assembly }) };
             object item = Activator.CreateInstance(type);
             var element = item as FrameworkElement;
             // A user control of the app keeps the name scope of its own XAML.

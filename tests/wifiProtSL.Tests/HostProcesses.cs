@@ -1,6 +1,10 @@
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
 
 namespace wifiProtSL.Tests
 {
@@ -40,5 +44,33 @@ namespace wifiProtSL.Tests
         protected string AppLog { get { return File.ReadAllText(Path.Combine(home, "Wifi Protector", "App.log")); } }
 
         protected string ServiceFile(string name) { return File.ReadAllText(Path.Combine(home, "svc", name)); }
+
+        /// <summary>Sends the commands (a number pauses for that many ms, an action runs here) and returns what each `show` printed.</summary>
+        protected List<string> Screens(params object[] steps)
+        {
+            StartService();
+            var host = Start("Host.exe", "");
+            host.StandardInput.WriteLine("show");
+            host.StandardOutput.ReadLine();
+            foreach (object step in steps)
+            {
+                if (step is int) Thread.Sleep((int)step);
+                else if (step is Action) ((Action)step)();
+                else host.StandardInput.WriteLine(step);
+            }
+            host.StandardInput.WriteLine("quit");
+            string output = host.StandardOutput.ReadToEnd();
+            Assert.True(host.WaitForExit(30000));
+            return output.Split(new[] { "\nMainPageWifiProt\n" }, StringSplitOptions.None).Skip(1).ToList();
+        }
+
+        /// <summary>The lines of the element NAME and of what it holds.</summary>
+        protected static string Element(string screen, string name)
+        {
+            string[] lines = screen.Split('\n');
+            int first = Array.FindIndex(lines, l => l.Contains("#" + name + " ") || l.EndsWith("#" + name));
+            int indent = lines[first].Length - lines[first].TrimStart().Length;
+            return string.Join("\n", lines.Skip(first).TakeWhile((l, i) => i == 0 || l.Length - l.TrimStart().Length > indent));
+        }
     }
 }

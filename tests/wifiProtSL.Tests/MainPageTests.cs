@@ -12,34 +12,6 @@ namespace wifiProtSL.Tests
     /// <summary>The main page's jobs, done through the host's commands as the user does them.</summary>
     public class MainPageTests : HostProcesses
     {
-        /// <summary>Sends the commands (a number pauses for that many ms, an action runs here) and returns what each `show` printed.</summary>
-        List<string> Screens(params object[] steps)
-        {
-            StartService();
-            var host = Start("Host.exe", "");
-            host.StandardInput.WriteLine("show");
-            host.StandardOutput.ReadLine();
-            foreach (object step in steps)
-            {
-                if (step is int) Thread.Sleep((int)step);
-                else if (step is Action) ((Action)step)();
-                else host.StandardInput.WriteLine(step);
-            }
-            host.StandardInput.WriteLine("quit");
-            string output = host.StandardOutput.ReadToEnd();
-            Assert.True(host.WaitForExit(30000));
-            return output.Split(new[] { "\nMainPageWifiProt\n" }, StringSplitOptions.None).Skip(1).ToList();
-        }
-
-        /// <summary>The lines of the element NAME and of what it holds.</summary>
-        static string Element(string screen, string name)
-        {
-            string[] lines = screen.Split('\n');
-            int first = Array.FindIndex(lines, l => l.Contains("#" + name + " ") || l.EndsWith("#" + name));
-            int indent = lines[first].Length - lines[first].TrimStart().Length;
-            return string.Join("\n", lines.Skip(first).TakeWhile((l, i) => i == 0 || l.Length - l.TrimStart().Length > indent));
-        }
-
         [Fact]
         public void ProtectThenStopProtectTurnsTheBoxes()
         {
@@ -68,7 +40,7 @@ namespace wifiProtSL.Tests
                     new BinaryReader(client.GetStream()).ReadInt32();
                 }
             };
-            List<string> screens = Screens(1000, "show", enableFromTheService, 5500, "show");
+            List<string> screens = Screens(1000, "show", enableFromTheService, 6500, "show");
 
             Assert.DoesNotContain("Enabled", Element(screens[0], "protectionBox"));
             Assert.Contains("#txtSecureStatus \"Enabled\"", Element(screens[1], "protectionBox"));

@@ -1,26 +1,66 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading.Tasks;
+using System.Threading;
 using wifiProtSL;
 using Xunit;
 
 namespace wifiProtSL.Tests
 {
-    public class ServiceProtocolTests
+    /// <summary>
+    /// The antivirus service on 3552 as the test's own listener: it answers each request with the next
+    /// reply a test queued and keeps the requests, over the one connection the app keeps open.
+    /// </summary>
+    public class FakeAvService : IDisposable
     {
-        static List<string> ReadEntries(BinaryReader reader, int count)
+        readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 3552);
+        public readonly ConcurrentQueue<string[]> Replies = new ConcurrentQueue<string[]>();
+        public readonly BlockingCollection<List<string>> Requests = new BlockingCollection<List<string>>();
+
+        public FakeAvService()
         {
-            var entries = new List<string>();
-            for (int i = 0; i < count; i++)
-                entries.Add(Encoding.Unicode.GetString(reader.ReadBytes(reader.ReadInt32())));
-            return entries;
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            listener.Start();
+            new Thread(() =>
+            {
+                try { while (true) Serve(listener.AcceptTcpClient()); } catch (SocketException) { }
+            }) { IsBackground = true }.Start();
         }
 
-        static byte[] Reply(params string[] entries)
+        void Serve(TcpClient client)
+        {
+            new Thread(() =>
+            {
+                using (client)
+                {
+                    var reader = new BinaryReader(client.GetStream());
+                    try
+                    {
+                        while (true)
+                        {
+                            reader.ReadInt32();
+                            Assert.Equal("@INI", Encoding.ASCII.GetString(reader.ReadBytes(4)));
+                            var request = new List<string>();
+                            for (int i = reader.ReadInt32(); i > 0; i--)
+                                request.Add(Encoding.Unicode.GetString(reader.ReadBytes(reader.ReadInt32())));
+                            Requests.Add(request);
+                            string[] reply;
+                            byte[] bytes = Reply(Replies.TryDequeue(out reply) ? reply : new[] { "ResultCode=0" });
+                            client.GetStream().Write(bytes, 0, bytes.Length);
+                        }
+                    }
+                    catch (EndOfStreamException) { }
+                    catch (IOException) { }
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        static byte[] Reply(string[] entries)
         {
             var body = new MemoryStream();
             var writer = new BinaryWriter(body);
@@ -40,43 +80,74 @@ namespace wifiProtSL.Tests
             return framed.ToArray();
         }
 
+        public void Dispose() { listener.Stop(); }
+    }
+
+    /// <summary>The antivirus calls' key=value protocol and the rules of their replies.</summary>
+    public class ServiceProtocolTests : IClassFixture<FakeAvService>
+    {
+        readonly FakeAvService av;
+
+        public ServiceProtocolTests(FakeAvService av)
+        {
+            this.av = av;
+            List<string> stale;
+            while (av.Requests.TryTake(out stale)) { }
+        }
+
         [Fact]
         public void AvStatusTravelsAsKeyValueEntries()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 3552);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            listener.Start();
-            try
-            {
-                List<string> request = null;
-                Task service = Task.Run(() =>
-                {
-                    using (TcpClient client = listener.AcceptTcpClient())
-                    {
-                        var reader = new BinaryReader(client.GetStream());
-                        int length = reader.ReadInt32();
-                        Assert.Equal("@INI", Encoding.ASCII.GetString(reader.ReadBytes(4)));
-                        request = ReadEntries(reader, reader.ReadInt32());
-                        byte[] reply = Reply("ResultCode=0", "bOnAccessEnabled=1", "nIgnoredListVersion=7", "sCurrentlyScannedItem=C:\\a=b");
-                        client.GetStream().Write(reply, 0, reply.Length);
-                        Assert.Equal(length, 8 + 8 + Encoding.Unicode.GetByteCount("cmd=av.GetStatusmodule=gui"));
-                    }
-                });
+            av.Replies.Enqueue(new[] { "ResultCode=0", "bOnAccessEnabled=1", "nIgnoredListVersion=7", "sCurrentlyScannedItem=C:\\a=b" });
 
-                avController.UpdateStatus();
-                service.Wait(5000);
+            avController.UpdateStatus();
 
-                Assert.Equal(new[] { "cmd=av.GetStatus", "module=gui" }, request);
-                avController.status status = avController.Status;
-                Assert.True(status.bServiceIsRunning);
-                Assert.True(status.bOnAccessEnabled);
-                Assert.Equal(7u, status.nIgnoredListVersion);
-                Assert.Equal("C:\\a=b", status.sCurrentlyScannedItem);
-            }
-            finally
-            {
-                listener.Stop();
-            }
+            Assert.Equal(new[] { "cmd=av.GetStatus", "module=gui" }, av.Requests.Take());
+            avController.status status = avController.Status;
+            Assert.True(status.bServiceIsRunning);
+            Assert.True(status.bOnAccessEnabled);
+            Assert.Equal(7u, status.nIgnoredListVersion);
+            Assert.Equal("C:\\a=b", status.sCurrentlyScannedItem);
+        }
+
+        [Fact]
+        public void IgnoredRecordsAreParsedAndAShortRecordFailsTheRead()
+        {
+            av.Replies.Enqueue(new[] { "ResultCode=0", "itemCount=2", "item1=5(*)0(*)1(*)/data/a.exe(*)2(*)extra(*)3", "item2=x(*)y(*)1(*)/data/b(*)2(*)(*)z" });
+            av.Replies.Enqueue(new[] { "ResultCode=0", "itemCount=1", "item1=7(*)0(*)1(*)/data/c" });
+            string strResultCode = ""; int nResultCode = 0; long nPendingId = 0;
+            var items = new ObservableCollection<AVThreat>();
+
+            Assert.True(avController.GetIgnoredItems(ref strResultCode, ref nResultCode, ref nPendingId, items));
+            Assert.Equal(2, items.Count);
+            Assert.Equal(5, items[0].Id);
+            Assert.Equal("/data/a.exe", items[0].FullPath);
+            Assert.Equal(3, items[0].LastActionResult);
+            Assert.Equal("High", items[0].Importance);
+            Assert.Equal(0, items[1].Id);
+            Assert.Null(items[1].FoundDateTime);
+            Assert.Equal("/data/b", items[1].FullPath);
+
+            Assert.False(avController.GetIgnoredItems(ref strResultCode, ref nResultCode, ref nPendingId, items));
+            Assert.Empty(items);
+        }
+
+        [Fact]
+        public void AddingSendsNumberedItemsAndKeepsAPendingId()
+        {
+            av.Replies.Enqueue(new[] { "ResultCode=-2147483638", "ResultCodeStr=PENDING", "PendingOperationId=42" });
+            av.Replies.Enqueue(new[] { "ResultCode=5", "PendingOperationId=43" });
+            string strResultCode = ""; int nResultCode = 0; long nPendingId = 0;
+
+            Assert.True(avController.AddIgnoredItem("userAdd", new[] { "/data/a", "/data/b" }, ref strResultCode, ref nResultCode, ref nPendingId));
+            Assert.Equal(new[] { "cmd=av.AddIgnoredItem", "module=gui", "reason=userAdd", "itemCount=2", "item1=/data/a", "item2=/data/b" }, av.Requests.Take());
+            Assert.Equal("PENDING", strResultCode);
+            Assert.Equal(42, nPendingId);
+
+            Assert.True(avController.RemoveIgnoredItem("userRemove", 9, ref strResultCode, ref nResultCode, ref nPendingId));
+            Assert.Equal(new[] { "cmd=av.RemoveIgnoredItem", "module=gui", "reason=userRemove", "itemCount=1", "item1=9" }, av.Requests.Take());
+            Assert.Equal(5, nResultCode);
+            Assert.Equal(42, nPendingId);
         }
     }
 }

@@ -7,6 +7,8 @@
 //   type NAME TEXT       set the text of the text box NAME
 //   select NAME INDEX    select item INDEX of the list NAME
 //   select NAME START LENGTH  select LENGTH characters from START in the text box NAME
+//   check NAME ROW       click the check box in row ROW of the data grid NAME
+//   file PATH            answer the open file dialog (anything else cancels it)
 //   quit                 close the window
 using System;
 using System.Collections;
@@ -40,6 +42,15 @@ namespace Silverlight.Host
                 commands.CompleteAdding();
             }) { IsBackground = true }.Start();
 
+            SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext());
+            OpenFileDialog.Ask = () =>
+            {
+                output.WriteLine("[OpenFileDialog] choose a file: file PATH");
+                output.Flush();
+                string answer;
+                if (!commands.TryTake(out answer, Timeout.Infinite)) return null;
+                return answer.StartsWith("file ") ? answer.Substring(5).Trim() : null;
+            };
             Application app = new wifiProtSL.App();
             Guard(app, app.RaiseStartup);
             while (!app.MainWindow.IsClosed)
@@ -101,6 +112,12 @@ namespace Silverlight.Host
                     ListBox list = Find<ListBox>(app, words[1]);
                     Guard(app, () => list.SelectedIndex = int.Parse(words[2]));
                     break;
+                case "check":
+                    DataGrid grid = Find<DataGrid>(app, words[1]);
+                    object row = grid.ItemsSource.Cast<object>().ElementAt(int.Parse(words[2]));
+                    ToggleButton checkBox = grid.Columns.Select(c => c.GetCellContent(row)).OfType<ToggleButton>().First();
+                    Guard(app, checkBox.OnClick);
+                    break;
                 case "quit": app.MainWindow.Close(); break;
                 default: output.WriteLine("unknown command: " + words[0]); break;
             }
@@ -109,18 +126,19 @@ namespace Silverlight.Host
 
         static T Find<T>(Application app, string name) where T : FrameworkElement
         {
-            T found = Tree(app).OfType<T>().LastOrDefault(e => e.Name == name || (e is MenuItem && Equals((e as MenuItem).Header, name)));
+            // Only what is on the screen can be clicked or typed into.
+            T found = Tree(app, true).OfType<T>().LastOrDefault(e => e.Name == name || (e is MenuItem && Equals((e as MenuItem).Header, name)));
             if (found == null) throw new ArgumentException("no " + typeof(T).Name + " named " + name);
             return found;
         }
 
-        static IEnumerable<UIElement> Tree(Application app)
+        static IEnumerable<UIElement> Tree(Application app, bool visibleOnly = false)
         {
             var roots = new List<UIElement>();
             if (app.RootVisual != null) roots.Add(app.RootVisual);
             roots.AddRange(ChildWindow.OpenWindows);
             roots.AddRange(ContextMenu.OpenMenus);
-            return roots.SelectMany(Descendants);
+            return roots.SelectMany(r => Descendants(r, visibleOnly));
         }
 
         static IEnumerable<UIElement> Children(UIElement element)
@@ -132,24 +150,16 @@ namespace Silverlight.Host
             return new UIElement[0];
         }
 
-        static IEnumerable<UIElement> Descendants(UIElement element)
+        static IEnumerable<UIElement> Descendants(UIElement element, bool visibleOnly)
         {
-            return new[] { element }.Concat(Children(element).SelectMany(Descendants));
+            if (visibleOnly && element.Visibility == Visibility.Collapsed) return new UIElement[0];
+            return new[] { element }.Concat(Children(element).SelectMany(c => Descendants(c, visibleOnly)));
         }
 
         /// <summary>Type, x:Name, visibility and what the user reads; a collapsed element is shown without its children.</summary>
         static void Print(UIElement element, int depth, TextWriter output)
         {
-            var line = new List<string> { new string(' ', depth * 2) + element.GetType().Name };
-            var fe = element as FrameworkElement;
-            if (fe != null && !string.IsNullOrEmpty(fe.Name)) line.Add("#" + fe.Name);
-            if (element.Visibility == Visibility.Collapsed) line.Add("[Collapsed]");
-            if (element is TextBlock) line.Add("\"" + ((TextBlock)element).Text + "\"");
-            if (element is TextBox) line.Add("\"" + ((TextBox)element).Text + "\"");
-            if (element is ContentControl && ((ContentControl)element).Content is string) line.Add("\"" + ((ContentControl)element).Content + "\"");
-            if (element is MenuItem) line.Add("\"" + ((MenuItem)element).Header + "\"");
-            if (element is ToggleButton) line.Add("IsChecked=" + ((ToggleButton)element).IsChecked);
-            output.WriteLine(string.Join(" ", line));
+            output.WriteLine(new string(' ', depth * 2) + Line(element));
             if (element.Visibility == Visibility.Collapsed) return;
             var list = element as ListBox;
             if (list != null && list.ItemsSource != null)
@@ -158,7 +168,30 @@ namespace Silverlight.Host
                 foreach (object item in list.ItemsSource)
                     output.WriteLine("{0}  [{1}] {2}", new string(' ', depth * 2), i++, Display(item, list.DisplayMemberPath));
             }
+            // A grid row: its cells, then its item's values.
+            var grid = element as DataGrid;
+            if (grid != null && grid.ItemsSource != null)
+            {
+                int i = 0;
+                foreach (object item in grid.ItemsSource)
+                    output.WriteLine("{0}  [{1}] {2} {3}", new string(' ', depth * 2), i++, string.Join(" ", grid.Columns.Select(c => Line(c.GetCellContent(item)))),
+                        string.Join(" ", item.GetType().GetProperties().Select(p => p.Name + "=" + p.GetValue(item, null))));
+            }
             foreach (UIElement child in Children(element)) Print(child, depth + 1, output);
+        }
+
+        static string Line(UIElement element)
+        {
+            var line = new List<string> { element.GetType().Name };
+            var fe = element as FrameworkElement;
+            if (fe != null && !string.IsNullOrEmpty(fe.Name)) line.Add("#" + fe.Name);
+            if (element.Visibility == Visibility.Collapsed) line.Add("[Collapsed]");
+            if (element is TextBlock) line.Add("\"" + ((TextBlock)element).Text + "\"");
+            if (element is TextBox) line.Add("\"" + ((TextBox)element).Text + "\"");
+            if (element is ContentControl && ((ContentControl)element).Content is string) line.Add("\"" + ((ContentControl)element).Content + "\"");
+            if (element is MenuItem) line.Add("\"" + ((MenuItem)element).Header + "\"");
+            if (element is ToggleButton) line.Add("IsChecked=" + ((ToggleButton)element).IsChecked);
+            return string.Join(" ", line);
         }
 
         static object Display(object item, string path)
