@@ -43,6 +43,8 @@ namespace wifiProtSL
         #endregion
 
         private ObservableCollection<Device> devices = new ObservableCollection<Device>();
+        // Counts RefreshStatus calls, so a poll that began before a user action is not applied over it.
+        private int nRefreshCount;
 
         public MainPageWifiProt()
         {
@@ -70,8 +72,9 @@ namespace wifiProtSL
                 {
                     if (!App.PauseRefreshing)
                     {
+                        int nCount = nRefreshCount;
                         Action apply = PollStatus();
-                        Dispatcher.BeginInvoke(apply);
+                        Dispatcher.BeginInvoke(() => { if (nCount == nRefreshCount) apply(); });
                     }
                 }
                 catch (Exception ex)
@@ -87,6 +90,7 @@ namespace wifiProtSL
         /// </summary>
         public void RefreshStatus()
         {
+            nRefreshCount++;
             PollStatus()();
         }
 

@@ -114,7 +114,12 @@ namespace Silverlight.Host
                     break;
                 case "check":
                     DataGrid grid = Find<DataGrid>(app, words[1]);
-                    object row = grid.ItemsSource.Cast<object>().ElementAt(int.Parse(words[2]));
+                    object row = grid.ItemsSource == null ? null : grid.ItemsSource.Cast<object>().ElementAtOrDefault(int.Parse(words[2]));
+                    if (row == null)
+                    {
+                        output.WriteLine("no row " + words[2] + " in " + words[1]);
+                        break;
+                    }
                     ToggleButton checkBox = grid.Columns.Select(c => c.GetCellContent(row)).OfType<ToggleButton>().First();
                     Guard(app, checkBox.OnClick);
                     break;
