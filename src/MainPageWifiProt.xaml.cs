@@ -53,6 +53,10 @@ namespace wifiProtSL
             btnProtect.Click += new RoutedEventHandler(mainBox.btnProtect_Click);
             btnStopProtect.Click += new RoutedEventHandler(mainBox.btnStopProtect_Click);
 
+            // Loading dots until the first status, so that its value shows whatever it is.
+            mainBox.protectionBox.IsEnabled = -1;
+            avStatusBox.IsEnabled = -1;
+
             Thread refresher = new Thread(StatusRefresher);
             refresher.IsBackground = true;
             refresher.Start();
