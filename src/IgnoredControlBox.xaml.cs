@@ -80,7 +80,7 @@ namespace wifiProtSL
 		{
 			foreach (AVThreat item in avController.iCollection)
 			{
-				(dgIgnoredAV.Columns[0].GetCellContent(item) as CheckBox).IsChecked = chbxAll.IsChecked;
+				RowCheckBox(item).IsChecked = chbxAll.IsChecked;
 			}
 		}
 
@@ -105,9 +105,17 @@ namespace wifiProtSL
 			chbxAll.IsChecked = false;
 		}
 
+		/// <summary>
+		/// The check box that the grid's cell template made for the row.
+		/// </summary>
+		private CheckBox RowCheckBox(AVThreat item)
+		{
+			return dgIgnoredAV.Columns[0].GetCellContent(item) as CheckBox;
+		}
+
 		private bool IsRowChecked(AVThreat item)
 		{
-			return (dgIgnoredAV.Columns[0].GetCellContent(item) as CheckBox).IsChecked == true;
+			return RowCheckBox(item).IsChecked == true;
 		}
 
 		/// <summary>

@@ -26,6 +26,12 @@ namespace Silverlight.Host
 {
     public static class Program
     {
+        /// <summary>A name or row that is not on the screen: the user's slip, not the app's.</summary>
+        class UserSlip : Exception
+        {
+            public UserSlip(string message) : base(message) { }
+        }
+
         public static int Main(string[] args)
         {
             Run(Console.In, Console.Out);
@@ -63,7 +69,7 @@ namespace Silverlight.Host
                 {
                     // A name that is not on the screen is the user's slip, not the app's.
                     try { Execute(app, command.Trim(), output); }
-                    catch (ArgumentException e) when (e.TargetSite.Name == "Find") { output.WriteLine(e.Message); }
+                    catch (UserSlip e) { output.WriteLine(e.Message); }
                 }
             }
             app.MainWindow.Close();
@@ -115,11 +121,7 @@ namespace Silverlight.Host
                 case "check":
                     DataGrid grid = Find<DataGrid>(app, words[1]);
                     object row = grid.ItemsSource == null ? null : grid.ItemsSource.Cast<object>().ElementAtOrDefault(int.Parse(words[2]));
-                    if (row == null)
-                    {
-                        output.WriteLine("no row " + words[2] + " in " + words[1]);
-                        break;
-                    }
+                    if (row == null) throw new UserSlip("no row " + words[2] + " in " + words[1]);
                     ToggleButton checkBox = grid.Columns.Select(c => c.GetCellContent(row)).OfType<ToggleButton>().First();
                     Guard(app, checkBox.OnClick);
                     break;
@@ -133,7 +135,7 @@ namespace Silverlight.Host
         {
             // Only what is on the screen can be clicked or typed into.
             T found = Tree(app, true).OfType<T>().LastOrDefault(e => e.Name == name || (e is MenuItem && Equals((e as MenuItem).Header, name)));
-            if (found == null) throw new ArgumentException("no " + typeof(T).Name + " named " + name);
+            if (found == null) throw new UserSlip("no " + typeof(T).Name + " named " + name);
             return found;
         }
 
