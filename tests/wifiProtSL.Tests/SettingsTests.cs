@@ -56,13 +56,13 @@ namespace wifiProtSL.Tests
             Logger.Instance.LogAndReportException(new Exception("first failure"));
             Thread.Sleep(500);
             Logger.Instance.LogAndReportException(new Exception("first failure"));
-            for (int i = 0; i < 100 && !File.Exists(reports); i++) Thread.Sleep(100);
+            // Apps that other tests start report to the same port, so only this test's reports are counted.
+            for (int i = 0; i < 100 && !(File.Exists(reports) && File.ReadAllText(reports).Contains("errorMessage=first failure")); i++) Thread.Sleep(100);
             Thread.Sleep(1000);
 
             string text = File.ReadAllText(reports);
             Assert.StartsWith(DateTime.UtcNow.Year + "", text);
-            Assert.Contains("errorMessage=first failure", text);
-            Assert.Equal(1, text.Split(new[] { "logError2\n" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(1, text.Split(new[] { "errorMessage=first failure" }, StringSplitOptions.None).Length - 1);
         }
     }
 }
