@@ -20,7 +20,7 @@ namespace wifiProtSL
         /// <summary>
         /// Unix seconds (UTC) to local time.
         /// </summary>
-        public static DateTime UnixTimeStampToDateTime(int unixTimeStamp)
+        public static DateTime UnixTimeStampToDateTime(long unixTimeStamp)
         {
             return UnixEpoch.AddSeconds(unixTimeStamp).ToLocalTime();
         }
@@ -76,7 +76,7 @@ namespace wifiProtSL
         /// </summary>
         protected DateTime ToDateTime(string key)
         {
-            return UnixEpoch.AddSeconds(ToInt64(key, 0)).ToLocalTime();
+            return UnixTimeStampToDateTime(ToInt64(key, 0));
         }
     }
 }
