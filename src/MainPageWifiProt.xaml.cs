@@ -56,6 +56,13 @@ namespace wifiProtSL
             // Loading dots until the first status, so that its value shows whatever it is.
             mainBox.protectionBox.IsEnabled = -1;
             avStatusBox.IsEnabled = -1;
+            // The bool boxes start away from their false default, so the first status is a change whatever it is.
+            mainBox.statusConnectionBox.IsConnected = true;
+            mainBox.secureBox.IsSecured = true;
+            mainBox.privacyProtectionStatus.IsPrivacyEnabled = true;
+            mainBox.statusControl.IsSecured = true;
+            mainBox.statusBox.IsEnabled = true;
+            definitionBox.IsEnabled = true;
 
             Thread refresher = new Thread(StatusRefresher);
             refresher.IsBackground = true;

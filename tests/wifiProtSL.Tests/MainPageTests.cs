@@ -46,6 +46,24 @@ namespace wifiProtSL.Tests
             Assert.Contains("#txtSecureStatus \"Enabled\"", Element(screens[1], "protectionBox"));
             Assert.Contains("#txtConnectionStatus \"Connected\"", screens[1]);
         }
+
+        [Fact]
+        public void TheFirstStatusShowsInEveryBoxAlsoWhenItIsFalse()
+        {
+            Directory.CreateDirectory(Path.Combine(home, "svc"));
+            File.WriteAllLines(Path.Combine(home, "svc", "settings.txt"),
+                new[] { "HackerDetection.AttackId=7", "AV.DefinitionsExpired=1", "VpnCfg.AutomaticAlgorithm=0" });
+
+            string screen = Screens(3000, "show")[0];
+
+            Assert.Contains("#txtConnectionStatus \"Not Connected\"", screen);
+            Assert.Contains("#txtSecureStatus \"Unsecured\"", Element(screen, "secureBox"));
+            Assert.Contains("#txtSecureStatus \"Disabled\"", Element(screen, "privacyProtectionStatus"));
+            Assert.Contains("#txtStatus \"HackerAttack\"", Element(screen, "statusControl"));
+            Assert.Contains("#txtSecureStatus \"Disabled\"", Element(screen, "statusBox"));
+            Assert.Contains("#txtSecureStatus \"Out of Date\"", Element(screen, "definitionBox"));
+        }
+
         [Fact]
         public void DevicesAndNetworksAreListedAndANetworkOffersProtection()
         {
