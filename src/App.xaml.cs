@@ -478,8 +478,7 @@ namespace wifiProtSL
                     else
                     {
                         // Throwing here skips service initialization and the main page entirely;
-                        // the catch below only logs, so the app is left running with no
-                        // RootVisual.
+                        // the catch below logs, tells the user and closes the app.
                         throw new Exception("ERROR: Initialize: registry values are missing");
                     }
                 }
@@ -569,6 +568,9 @@ namespace wifiProtSL
             catch (Exception e)
             {
                 Logger.Instance.LogAndReportException(e);
+                // Without the main page there is nothing to show: tell the user and close.
+                System.Windows.MessageBox.Show(wifiProtSL.Resources.StringLangs.ErrorExecuteAction, "ERROR", MessageBoxButton.OK);
+                Application.Current.MainWindow.Close();
             }
         }
 

@@ -81,6 +81,7 @@ namespace wifiProtSL
         /// </summary>
         private void SecuredChanged(DependencyPropertyChangedEventArgs e)
         {
+            this.AnimLoad.Completed -= AnimLoad_Completed;
             this.AnimLoad.Completed += AnimLoad_Completed;
         }
 

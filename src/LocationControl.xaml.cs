@@ -65,6 +65,7 @@ namespace wifiProtSL
                 locationControl.imgFlag.Visibility=Visibility.Visible;
                 ImageSource src = new BitmapImage(new Uri(string.Format("/wifiProtSL;component/Flags/{0}.png", locationControl.CountryCode), UriKind.Relative));
                 locationControl.imgFlag.SetValue(Image.SourceProperty, src);
+                locationControl.imgFlag.ImageFailed -= new EventHandler<ExceptionRoutedEventArgs>(imgFlag_ImageFailed);
                 locationControl.imgFlag.ImageFailed += new EventHandler<ExceptionRoutedEventArgs>(imgFlag_ImageFailed);
             }
             else

@@ -68,6 +68,7 @@ namespace wifiProtSL
         /// </summary>
         private void EnabledChanged(DependencyPropertyChangedEventArgs e)
         {
+            this.AnimLoad.Completed -= new EventHandler(AnimLoad_Completed);
             this.AnimLoad.Completed += new EventHandler(AnimLoad_Completed);
         }
       

@@ -59,14 +59,17 @@ namespace wifiProtSL{
             new PropertyMetadata(new PropertyChangedCallback(SecureBox.PluralChanged)));
 
         /// <summary>
-        /// Sets only the status text, chosen by IsPlural alone. It does not start the animation or
-        /// touch either image, so the icons keep the state from the last IsSecured change.
+        /// Sets only the status text: Secured while IsSecured, else chosen by IsPlural. It does not
+        /// start the animation or touch either image, so the icons keep the state from the last
+        /// IsSecured change.
         /// </summary>
         public static void PluralChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             SecureBox tecuredItemControl = d as SecureBox;
 
-            if (tecuredItemControl.IsPlural)
+            if (tecuredItemControl.IsSecured)
+                tecuredItemControl.txtSecureStatus.Text = wifiProtSL.Resources.StringLangs.Secured;
+            else if (tecuredItemControl.IsPlural)
                 tecuredItemControl.txtSecureStatus.Text = wifiProtSL.Resources.StringLangs.UnsecuredPlural;
             else
                 tecuredItemControl.txtSecureStatus.Text = wifiProtSL.Resources.StringLangs.Unsecured;
@@ -93,6 +96,7 @@ namespace wifiProtSL{
 
         private void SecuredChanged(DependencyPropertyChangedEventArgs e){
             //Set animation callback
+            this.AnimLoad.Completed -= new EventHandler(AnimLoad_Completed);
             this.AnimLoad.Completed += new EventHandler(AnimLoad_Completed);
         }
         #endregion

@@ -64,6 +64,7 @@ namespace wifiProtSL{
 
         private void ConnectedChanged(DependencyPropertyChangedEventArgs e){
             //Set animation callback
+            this.AnimLoad.Completed -= new EventHandler(AnimLoad_Completed);
             this.AnimLoad.Completed += new EventHandler(AnimLoad_Completed);
         }
         #endregion

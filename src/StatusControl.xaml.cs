@@ -79,6 +79,7 @@ namespace wifiProtSL
 
         private void SecuredChanged(DependencyPropertyChangedEventArgs e)
         {
+            AnimLoad.Completed -= new EventHandler(AnimLoad_Completed);
             AnimLoad.Completed += new EventHandler(AnimLoad_Completed);
         }
         void AnimLoad_Completed(object sender, EventArgs e)

@@ -37,6 +37,7 @@ namespace wifiProtSL{
 
         private void DevCounterPropertyChanged(DependencyPropertyChangedEventArgs e){
             //Set animation callback
+            this.AnimLoad.Completed -= new EventHandler(AnimLoad_Completed);
             this.AnimLoad.Completed += new EventHandler(AnimLoad_Completed);
         }
 
@@ -80,6 +81,7 @@ namespace wifiProtSL{
 
         private void TrustedChanged(DependencyPropertyChangedEventArgs e){
             //Set animation callback
+            this.AnimLoad.Completed -= new EventHandler(AnimLoad_Completed);
             this.AnimLoad.Completed += new EventHandler(AnimLoad_Completed);
         }
         #endregion

@@ -116,10 +116,11 @@ static public class avController
         public static AVStatus AVStatus = AVStatus.NotInstalled;
 		
 		/// <summary>
-		/// This object is replaced on every poll and is also used as the lock object. The lock
-		/// guards reading and swapping the reference.
+		/// This object is replaced on every poll. statusLock guards reading and swapping the
+		/// reference.
 		/// </summary>
 		private static status ConsistentStatus = new status();
+		private static object statusLock = new object();
 
         /// <summary>
         /// Returns the snapshot from the most recent UpdateStatus call. Until the first poll it is
@@ -134,7 +135,7 @@ static public class avController
                 // The status reference is read under the same lock that UpdateStatus takes while
                 // swapping it in, so a reader gets the snapshot from one complete poll and never a
                 // mix of two polls.
-                lock (ConsistentStatus)
+                lock (statusLock)
                 {
                     returningStatus = ConsistentStatus;
 
@@ -240,9 +241,10 @@ static public class avController
 
                 if ( wifiProtAvProxy.Instance.Execute( method, result, null))
                 {
-                    // Apart from the ResultCode, ResultCodeStr and itemCount keys, every key is
-                    // taken as one threat record. Items are added in the order the dictionary
-                    // enumerates its keys, which need not match the service's numbering.
+                    // Apart from the ResultCode, ResultCodeStr, itemCount and PendingOperationId
+                    // keys, every key is taken as one threat record. Items are added in the order
+                    // the dictionary enumerates its keys, which need not match the service's
+                    // numbering.
                     foreach (String key in result.Keys)
                     {
                         if (key == "ResultCode")
@@ -267,6 +269,10 @@ static public class avController
                             // The count is read but not used; the number of items comes from the
                             // record keys themselves.
                             strDummy = result["itemCount"];
+                        }
+                        else if (key == "PendingOperationId")
+                        {
+                            // Read together with ResultCode above.
                         }
                         else
                         {// this must be listOfItems
@@ -349,7 +355,7 @@ static public class avController
                 tmpStatus.returnedResult = null;                                // in case no news, we don't preserve our data!
             }
 
-            lock (ConsistentStatus)
+            lock (statusLock)
             {
                 // A new status object is built outside the lock and only the reference is swapped
                 // under it, so the lock is never held during the service call.

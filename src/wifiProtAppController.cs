@@ -298,9 +298,10 @@ namespace wifiProtSL
         }
 
         private static status ConsistentStatus = new status();
+        private static object statusLock = new object();
 
         /// <summary>
-        /// Returns the current snapshot under the lock. UpdateStatus replaces the snapshot object
+        /// Returns the current snapshot under statusLock. UpdateStatus replaces the snapshot object
         /// rather than changing it, so readers never see a half-filled status; the dictionary is
         /// copied into the shared instance itself, not into a separate object.
         /// </summary>
@@ -309,10 +310,9 @@ namespace wifiProtSL
             get
             {
                 status result = new status();
-                // Locking on the field's current object works because UpdateStatus swaps the
-                // reference inside a lock on the old object; a reader and the writer can hold
-                // different objects at the same time.
-                lock (ConsistentStatus)
+                // The reader and UpdateStatus take the same lock object, so the reference cannot
+                // be swapped while the snapshot and its dictionary are read.
+                lock (statusLock)
                 {
                     result = ConsistentStatus;
                     if (ConsistentStatus.returnedResult != null)
@@ -348,7 +348,7 @@ namespace wifiProtSL
                 // leave everything else on default, avoiding uninit fields
             }
 
-            lock (ConsistentStatus)
+            lock (statusLock)
             {
                 ConsistentStatus = stat;
             }

@@ -58,7 +58,7 @@ namespace wifiProtSL
                     if (sep > -1 && sepLast > -1)
                     {
                         baseKeyName = keyName.Substring(0, sep).ToUpperInvariant();
-                        subKeyPath = keyName.Substring(sep + 1, sepLast - sep);
+                        subKeyPath = keyName.Substring(sep + 1, sepLast - sep - 1);
                         subKeyName = keyName.Substring(sepLast + 1);
                     }
                 }

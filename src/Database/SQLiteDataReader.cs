@@ -24,14 +24,18 @@ namespace wifiProtSL.Database {
                 int colsIndex = 0;
                 foreach(DataColumn column in this.dt.Columns) {
                     // A repeated column name gets the key name + DataType + SqlType. For example,
-                    // a second "id" column would only be found under that longer key. Indexes
+                    // a second "id" column would only be found under that longer key; a third
+                    // "id" of the same type gets its column position added to that key. Indexes
                     // follow column position either way.
                     if(!this.columnIndexes.ContainsKey(column.Name))
                         this.columnIndexes.Add(column.Name, colsIndex++);
                     else {
-                        Logger.Instance.LogMessage($"Duplicate column name {column.Name}, reading the result from query [{commandText}], renaming the column as {column.Name + column.DataType.ToString() + column.SqlType}.",
+                        string newName = column.Name + column.DataType.ToString() + column.SqlType;
+                        if(this.columnIndexes.ContainsKey(newName))
+                            newName += colsIndex;
+                        Logger.Instance.LogMessage($"Duplicate column name {column.Name}, reading the result from query [{commandText}], renaming the column as {newName}.",
                                                    Logger.MessageType.Error);
-                        this.columnIndexes.Add(column.Name + column.DataType.ToString() + column.SqlType, colsIndex++);
+                        this.columnIndexes.Add(newName, colsIndex++);
                     }
                 }
             }

@@ -28,7 +28,7 @@ namespace wifiProtSL.Misc
             var splitLine = fileContent.ElementAt( 2 ).Split( '|' );
             if ( splitLine.Length == 4 )
             {
-              idle = double.Parse( splitLine[3] );
+              idle = double.Parse( splitLine[3], CultureInfo.InvariantCulture );
               // The systemidle line is "x|systemidle|stamp|seconds". The stamp uses the invariant
               // culture, and the idle seconds are subtracted from it. For example, with 45.5
               // seconds the stored Idle is the stamp moved back 45.5 s.
@@ -44,9 +44,9 @@ namespace wifiProtSL.Misc
               // Each boottime figure is rebased on the idle seconds from the previous line, e.g. a
               // login value of 60 with idle 45.5 is stored as 14.5. If the systemidle line was
               // missing or malformed, idle stays 0 and the raw values are stored.
-              bootDetails.LoginToIdle = double.Parse( splitLine[2] ) - idle;
-              bootDetails.WinlogonToIdle = double.Parse( splitLine[3] ) - idle;
-              bootDetails.UptimeAtIdle = double.Parse( splitLine[4] ) - idle;
+              bootDetails.LoginToIdle = double.Parse( splitLine[2], CultureInfo.InvariantCulture ) - idle;
+              bootDetails.WinlogonToIdle = double.Parse( splitLine[3], CultureInfo.InvariantCulture ) - idle;
+              bootDetails.UptimeAtIdle = double.Parse( splitLine[4], CultureInfo.InvariantCulture ) - idle;
               // The boot row must get its ID here, before any process rows are parsed, because
               // every BootApplicationDetails row copies bootDetails.ID as its IDBoot.
               bootDetails.ID = Database.DB.GetBootID( bootDetails );
@@ -57,7 +57,9 @@ namespace wifiProtSL.Misc
           bool parseProcesses = false;
           bool parseCreatedProcesses = false;
           var processesIds = new List<int>( 100 );
-          while ( index < fileContent.Count() )
+          // Process rows are saved only under a boot row; without a boottime line the boot ID stays
+          // -1 and the process sections are not read.
+          while ( bootDetails.ID != -1 && index < fileContent.Count() )
           {
             // Section markers only switch state. The marker line itself still falls through to the
             // split below, but it does not yield the 9 or 5 fields it would need to be saved.
@@ -93,10 +95,10 @@ namespace wifiProtSL.Misc
                 bootApplicationDetails.CreationDate = String.IsNullOrEmpty( splitData[4] ) ? DateTime.MinValue : DateTime.Parse( splitData[4] );
                 // A process with no creation date gets LoadTime 0 instead of parsing column 5.
                 // Units are stripped textually, so "1.25s" parses as 1.25 and "12MB" as 12.
-                bootApplicationDetails.LoadTime = bootApplicationDetails.CreationDate == DateTime.MinValue ? 0 : double.Parse( splitData[5].Replace( "s", "" ) );
-                bootApplicationDetails.TotalProcessorTime = double.Parse( splitData[6].Replace( "s", "" ) );
-                bootApplicationDetails.PeakVirtualMemory = double.Parse( splitData[7].Replace( "MB", "" ) );
-                bootApplicationDetails.TotalTransferCount = double.Parse( splitData[8].Replace( "MB", "" ) );
+                bootApplicationDetails.LoadTime = bootApplicationDetails.CreationDate == DateTime.MinValue ? 0 : double.Parse( splitData[5].Replace( "s", "" ), CultureInfo.InvariantCulture );
+                bootApplicationDetails.TotalProcessorTime = double.Parse( splitData[6].Replace( "s", "" ), CultureInfo.InvariantCulture );
+                bootApplicationDetails.PeakVirtualMemory = double.Parse( splitData[7].Replace( "MB", "" ), CultureInfo.InvariantCulture );
+                bootApplicationDetails.TotalTransferCount = double.Parse( splitData[8].Replace( "MB", "" ), CultureInfo.InvariantCulture );
 
                 Database.DB.SaveBootApplication( bootApplicationDetails );
               }

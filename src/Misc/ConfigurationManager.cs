@@ -10,7 +10,7 @@ namespace wifiProtSL.Misc
     /// </summary>
     public class ConfigurationManager
     {
-        private static Dictionary<string, string> appSettings = null;
+        private static volatile Dictionary<string, string> appSettings = null;
 
         private static object lockObject = new object();
 
@@ -30,12 +30,13 @@ namespace wifiProtSL.Misc
                         // and filling the dictionary.
                         if (appSettings == null)
                         {
-                            // The dictionary is published before ReadSettings fills it, so another
-                            // thread may read it while still empty or partly filled.
-                            appSettings = new Dictionary<string, string>();
+                            // The dictionary is filled first and published after, so another
+                            // thread never reads it while still empty or partly filled.
+                            Dictionary<string, string> settings = new Dictionary<string, string>();
                             // If reading fails the empty dictionary stays cached, and settings are
                             // never retried for the process lifetime.
-                            ReadSettings();
+                            ReadSettings(settings);
+                            appSettings = settings;
                         }
                     }
                 }
@@ -85,7 +86,7 @@ namespace wifiProtSL.Misc
             }
         }
         
-        private static void ReadSettings()
+        private static void ReadSettings(Dictionary<string, string> settings)
         {
             try
             {
@@ -123,7 +124,7 @@ namespace wifiProtSL.Misc
 
                             // A repeated key makes Add throw; the catch below then stops reading,
                             // keeping only keys before the duplicate.
-                            appSettings.Add(key, value);
+                            settings.Add(key, value);
                         }
                     }
                 }

@@ -32,7 +32,7 @@ namespace wifiProtSL.Misc
             int slashIndex = backslash > forwardslash ? backslash : forwardslash;
             if (slashIndex > 0)
             {
-                this.name = dirPath.Substring(slashIndex + 1);
+                this.name = temp.Substring(slashIndex + 1);
             }
         }
 

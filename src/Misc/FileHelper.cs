@@ -196,9 +196,9 @@ namespace wifiProtSL.Misc
         public static List<string> ReadLines(string filePath)
         {
             string content = COMHelper.SysUtils.ReadLines(filePath);
-            // Only '\n' is used to split, so lines ending in "\r\n" keep a trailing '\r'. Blank
+            // Both '\r' and '\n' split, so lines ending in "\r\n" keep no trailing '\r'. Blank
             // lines are dropped, which means line positions do not match those in the file.
-            string[] lines = content.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = content.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
             return lines.ToList();
         }

@@ -114,9 +114,10 @@ namespace wifiProtSL.Misc
 		/// </summary>
 		private void Initialize(string filePath)
 		{
-			// Leading and trailing spaces and slashes are removed before any index is taken, so
-			// "\\dir\\a.txt\\" becomes "dir\\a.txt".
-			this.filePath = fullName = filePath.Trim().Trim('\\').Trim('/');
+			// Leading and trailing spaces and trailing slashes are removed before any index is
+			// taken, so "\\dir\\a.txt\\" becomes "\\dir\\a.txt" and a rooted or network path
+			// keeps its root.
+			this.filePath = fullName = filePath.Trim().TrimEnd('\\').TrimEnd('/');
 			int delimiterIndex, tmpDelimiterIndex, tmpDelimiterIndex1;
 
 			delimiterIndex = fullName.LastIndexOf('\\');
@@ -125,19 +126,19 @@ namespace wifiProtSL.Misc
 			// "c.txt".
 			tmpDelimiterIndex1 = delimiterIndex > tmpDelimiterIndex ? delimiterIndex : tmpDelimiterIndex;
 
-			// A separator at index 0 cannot remain after the trim, so only positive indexes need
-			// splitting.
-			if (tmpDelimiterIndex1 > 0)
+			// A separator at index 0 is a root, as in "/a.txt", and is split off the name too.
+			if (tmpDelimiterIndex1 >= 0)
 				this.name = fullName.Substring(tmpDelimiterIndex1 + 1);
 			else
 				this.name = fullName;
 
-			// The last dot in the whole path is used, so "dir.v2\\file" gives extension
-			// "v2\\file".
+			// The last dot in the whole path is used when it lies in the name, so "dir.v2\\file"
+			// has no extension.
 			tmpDelimiterIndex = fullName.LastIndexOf('.');
 
-			// With no dot, or a dot only at index 0, extension stays null rather than empty.
-			if (tmpDelimiterIndex > 0)
+			// With no dot in the name, or a dot only at the name's start, extension stays null
+			// rather than empty.
+			if (tmpDelimiterIndex > tmpDelimiterIndex1 + 1)
 				this.extension = fullName.Substring(tmpDelimiterIndex + 1);
 
             // The length is fetched once at construction and does not follow later changes to the

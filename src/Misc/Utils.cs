@@ -132,9 +132,15 @@ namespace wifiProtSL.Misc
                 char[] charsToTrim = { '"', ' ' };
                 
                 var trimmedPath = path.Trim(charsToTrim);
-                // Cuts trailing space-separated tokens one at a time from the right, testing each
-                // shorter prefix, so "C:\Program Files\x.exe -a -b" is checked as "C:\Program
-                // Files\x.exe -a", then "C:\Program Files\x.exe", and so on.
+                // The whole path is checked first, so "C:\Program Files\x.exe" with no arguments
+                // is found as it is.
+                if (FileExists(trimmedPath))
+                {
+                    return true;
+                }
+                // Then cuts trailing space-separated tokens one at a time from the right, testing
+                // each shorter prefix, so "C:\Program Files\x.exe -a -b" is checked as
+                // "C:\Program Files\x.exe -a", then "C:\Program Files\x.exe", and so on.
                 while (trimmedPath.Contains(" "))
                 {
                     trimmedPath = trimmedPath.Substring(0, trimmedPath.LastIndexOf(' ')).Trim(charsToTrim);
@@ -621,10 +627,10 @@ namespace wifiProtSL.Misc
                         case "de":
                             return "de-DE";
                         case "en":
-                            // For "en" and "pt" the PC's own culture is kept when it is in the
-                            // supported list, for example "en-GB" or "pt-PT"; otherwise the
-                            // default variant is used.
-                            return IsSupportedCulture(App.PCLang.Name) ? App.PCLang.Name : "en-US";
+                            // For "en" and "pt" the PC's own culture is kept when it is a
+                            // supported variant of that language, for example "en-GB" or "pt-PT";
+                            // otherwise the default variant is used.
+                            return IsSupportedCulture(App.PCLang.Name) && App.PCLang.TwoLetterISOLanguageName == "en" ? App.PCLang.Name : "en-US";
                         case "es":
                             return "es-ES";
                         case "fr":
@@ -636,7 +642,7 @@ namespace wifiProtSL.Misc
                         case "pl":
                             return "pl-PL";
                         case "pt":
-                            return IsSupportedCulture(App.PCLang.Name) ? App.PCLang.Name : "pt-BR";
+                            return IsSupportedCulture(App.PCLang.Name) && App.PCLang.TwoLetterISOLanguageName == "pt" ? App.PCLang.Name : "pt-BR";
                         case "ru":
                             return "ru-RU";
                         case "tr":
@@ -803,10 +809,11 @@ namespace wifiProtSL.Misc
                     {
                         App.lastSentExceptionData = exceptionMessage;
                         LogError.logErrorSoapClient myService = new LogError.logErrorSoapClient();
-                        // The handler is attached after the async call begins; the client is not
-                        // kept anywhere after this method returns.
-                        myService.logError2Async(exceptionMessage, App.UniqueID, App.Version + " " + ((ErrorData)data).OSVersion, " ", 2, App.ProductID);
+                        // The handler is attached before the async call begins, so a quick
+                        // completion is not missed; the client is not kept anywhere after this
+                        // method returns.
                         myService.logError2Completed += new EventHandler<LogError.logError2CompletedEventArgs>(logError_logErrorCompleted);
+                        myService.logError2Async(exceptionMessage, App.UniqueID, App.Version + " " + ((ErrorData)data).OSVersion, " ", 2, App.ProductID);
                     }
                 }
             }

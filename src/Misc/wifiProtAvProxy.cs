@@ -44,6 +44,10 @@ namespace wifiProtSL.Misc
                     {
                         args = new List<KeyValuePair<string, string>>();
                     }
+                    else
+                    {
+                        args = new List<KeyValuePair<string, string>>(args);
+                    }
                     // When null, the reply goes into a local dictionary the caller cannot see.
                     // When one is passed in, its earlier contents are removed first.
                     if (returnedResult == null)
@@ -64,8 +68,8 @@ namespace wifiProtSL.Misc
                     }
                     List<KeyValuePair<int, string>> argList = new List<KeyValuePair<int, string>>();
 
-                    // These two entries are inserted into the caller's own list, so "cmd" and
-                    // "module" always lead on the wire.
+                    // These two entries are inserted into a copy of the caller's list, so "cmd"
+                    // and "module" always lead on the wire and the caller's list stays as it was.
                     args.Insert(0, new KeyValuePair<string, string>("cmd", command));
                     args.Insert(1, new KeyValuePair<string, string>("module", "gui"));
 
@@ -124,8 +128,8 @@ namespace wifiProtSL.Misc
                     if (!socket.SendAsync(socketEventArg))
                         OnSendExecuteComplete(null, socketEventArg);
                     resultReceivedEvent.WaitOne();
-                    // Null when the receive failed. This block is then skipped and the dictionary
-                    // stays empty.
+                    // Null when the receive failed. This block is then skipped, the dictionary
+                    // stays empty and the call returns false.
                     if (returnedResultBytes != null)
                     {
                         // After its outer prefix, the reply starts with an inner length and an
@@ -183,6 +187,10 @@ namespace wifiProtSL.Misc
                             returnValue = false;
                         }
                         returnedResultBytes = null;
+                    }
+                    else
+                    {
+                        returnValue = false;
                     }
                 }   // try
                 catch (Exception e)

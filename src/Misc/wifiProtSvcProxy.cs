@@ -121,11 +121,13 @@ namespace wifiProtSL.Misc
                     if (connectCompletedEvent.WaitOne(3000))
                     {
                         // The wait also ends when the connect fails. The callback assigns socket
-                        // only on success, so null here falls through to return false.
+                        // only on success, so null here closes the failed socket and falls through
+                        // to return false.
                         if (socket != null)
                         {
                             return socket.Connected;
                         }
+                        clientSocket.Close();
                     }
                     else
                     {
@@ -229,8 +231,9 @@ namespace wifiProtSL.Misc
                             throw new Exception("ERROR: Receive: TotalSize (" + totalSize + ") < BytesTransferred (" + totalBytesTransferred + ")");
                         }
                         // bufferOffset includes the 4 prefix bytes, so the payload position is 4
-                        // less.
-                        Buffer.BlockCopy(e.Buffer, 0, returnedResultBytes, bufferOffset - 4, e.BytesTransferred);
+                        // less. The bytes start at the receive window's offset, which stays shifted
+                        // when the prefix came in over several receives.
+                        Buffer.BlockCopy(e.Buffer, e.Offset, returnedResultBytes, bufferOffset - 4, e.BytesTransferred);
                     }
                     if (totalBytesTransferred == totalSize)     // all bytes accounted for, done waiting
                     {
@@ -264,9 +267,10 @@ namespace wifiProtSL.Misc
             }
             catch (Exception exc)
             {
-                // Releasing the waiter keeps Execute from blocking forever. It then returns
-                // whatever returnedResultBytes holds.
+                // Releasing the waiter keeps Execute from blocking forever. A reply cut short is
+                // dropped, so Execute returns false.
                 Misc.Logger.Instance.LogAndReportException(exc);
+                returnedResultBytes = null;
                 resultReceivedEvent.Set();
             }
         }   // private void OnWaitForExcuteComplete(object sender, SocketAsyncEventArgs e)

@@ -28,6 +28,7 @@ namespace wifiProtHelper
         public string ReadLines(string path) { return File.ReadAllText(path); }
         public bool FileExists(string path) { return File.Exists(path); }
         public bool DirectoryExists(string path) { return Directory.Exists(path); }
+        public long GetFileLength(string path) { return new FileInfo(path).Length; }
 
         /// <summary>The root of an absolute path ("/"), else an empty string.</summary>
         public string PathStripToRoot(string path) { return Path.IsPathRooted(path) ? Path.GetPathRoot(path) : string.Empty; }

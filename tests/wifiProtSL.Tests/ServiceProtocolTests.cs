@@ -115,6 +115,7 @@ namespace wifiProtSL.Tests
         {
             av.Replies.Enqueue(new[] { "ResultCode=0", "itemCount=2", "item1=5(*)0(*)1(*)/data/a.exe(*)2(*)extra(*)3", "item2=x(*)y(*)1(*)/data/b(*)2(*)(*)z" });
             av.Replies.Enqueue(new[] { "ResultCode=0", "itemCount=1", "item1=7(*)0(*)1(*)/data/c" });
+            av.Replies.Enqueue(new[] { "ResultCode=-2147483638", "PendingOperationId=42" });
             string strResultCode = ""; int nResultCode = 0; long nPendingId = 0;
             var items = new ObservableCollection<AVThreat>();
 
@@ -130,6 +131,11 @@ namespace wifiProtSL.Tests
 
             Assert.False(avController.GetIgnoredItems(ref strResultCode, ref nResultCode, ref nPendingId, items));
             Assert.Empty(items);
+
+            // A pending read: the operation id is no record.
+            Assert.True(avController.GetIgnoredItems(ref strResultCode, ref nResultCode, ref nPendingId, items));
+            Assert.Empty(items);
+            Assert.Equal(42, nPendingId);
         }
 
         [Fact]
