@@ -150,13 +150,6 @@ namespace wifiProtSL.Misc
                         return true;
                     }
                 }
-                
-                // Reached when no shorter prefix matched, or when the trimmed path has no space at
-                // all; the whole remaining text gets one last check.
-                if (FileExists(trimmedPath))
-                {
-                    return true;
-                }
             }
             catch (Exception)
             {
