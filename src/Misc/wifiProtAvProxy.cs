@@ -11,8 +11,8 @@ namespace wifiProtSL.Misc
     /// </summary>
     public class wifiProtAvProxy : wifiProtSvcProxy
     {
-        public static wifiProtAvProxy Instance { get { return instance2; } }
-        private static wifiProtAvProxy instance2 = new wifiProtAvProxy(3552);
+        public static wifiProtAvProxy Instance { get { return instance; } }
+        private static wifiProtAvProxy instance = new wifiProtAvProxy(3552);
 
         /// <summary>
         /// The port given to the base constructor is overwritten on the next line, so only nPort
@@ -34,7 +34,6 @@ namespace wifiProtSL.Misc
         /// <returns></returns>
         public bool Execute(string command, Dictionary<string, string> returnedResult, List<KeyValuePair<string, string>> args = null)
         {
-            DateTime startExec = DateTime.Now;
             lock (protectConnection)
             {
                 bool returnValue = true;
@@ -91,34 +90,34 @@ namespace wifiProtSL.Misc
                     }
                     payloadTotalBytes += 12;                    // overhead for the size, the "@INI" header and the argList.Count
                     byte[] payload = new byte[payloadTotalBytes];
-                    int bufferOffset = 0;
+                    int payloadOffset = 0;
 
-                    int payloadTotalBytes_part2 = payloadTotalBytes - 4;                // discard first 4 bytes - not part of payload
-                    payload[bufferOffset++] = (byte)(payloadTotalBytes_part2 & 0xff);
-                    payload[bufferOffset++] = (byte)((payloadTotalBytes_part2 & 0xff00) >> 8);
-                    payload[bufferOffset++] = (byte)((payloadTotalBytes_part2 & 0xff0000) >> 16);
-                    payload[bufferOffset++] = (byte)((payloadTotalBytes_part2 & 0xff000000) >> 24);
-                    payload[bufferOffset++] = 0x40;
-                    payload[bufferOffset++] = 0x49;
-                    payload[bufferOffset++] = 0x4e;
-                    payload[bufferOffset++] = 0x49;
+                    int payloadLength = payloadTotalBytes - 4;                // discard first 4 bytes - not part of payload
+                    payload[payloadOffset++] = (byte)(payloadLength & 0xff);
+                    payload[payloadOffset++] = (byte)((payloadLength & 0xff00) >> 8);
+                    payload[payloadOffset++] = (byte)((payloadLength & 0xff0000) >> 16);
+                    payload[payloadOffset++] = (byte)((payloadLength & 0xff000000) >> 24);
+                    payload[payloadOffset++] = 0x40;
+                    payload[payloadOffset++] = 0x49;
+                    payload[payloadOffset++] = 0x4e;
+                    payload[payloadOffset++] = 0x49;
 
-                    int argListCount = argList.Count();
-                    payload[bufferOffset++] = (byte)(argListCount & 0xff);
-                    payload[bufferOffset++] = (byte)((argListCount & 0xff00) >> 8);
-                    payload[bufferOffset++] = (byte)((argListCount & 0xff0000) >> 16);
-                    payload[bufferOffset++] = (byte)((argListCount & 0xff000000) >> 24);
+                    int argListCount = argList.Count;
+                    payload[payloadOffset++] = (byte)(argListCount & 0xff);
+                    payload[payloadOffset++] = (byte)((argListCount & 0xff00) >> 8);
+                    payload[payloadOffset++] = (byte)((argListCount & 0xff0000) >> 16);
+                    payload[payloadOffset++] = (byte)((argListCount & 0xff000000) >> 24);
 
                     foreach (var s in argList)
                     {
-                        payload[bufferOffset++] = (byte)(s.Key & 0xff);
-                        payload[bufferOffset++] = (byte)((s.Key & 0xff00) >> 8);
-                        payload[bufferOffset++] = (byte)((s.Key & 0xff0000) >> 16);
-                        payload[bufferOffset++] = (byte)((s.Key & 0xff000000) >> 24);
+                        payload[payloadOffset++] = (byte)(s.Key & 0xff);
+                        payload[payloadOffset++] = (byte)((s.Key & 0xff00) >> 8);
+                        payload[payloadOffset++] = (byte)((s.Key & 0xff0000) >> 16);
+                        payload[payloadOffset++] = (byte)((s.Key & 0xff000000) >> 24);
                         // The byte count was measured from this same string, so moving on by s.Key
                         // lands exactly on the next entry.
-                        System.Text.Encoding.Unicode.GetBytes(s.Value, 0, s.Value.Length, payload, bufferOffset);
-                        bufferOffset += s.Key;
+                        System.Text.Encoding.Unicode.GetBytes(s.Value, 0, s.Value.Length, payload, payloadOffset);
+                        payloadOffset += s.Key;
                     }
 
                     SocketAsyncEventArgs socketEventArg = new SocketAsyncEventArgs();
@@ -136,46 +135,46 @@ namespace wifiProtSL.Misc
                         // entry count. Exactly 8 bytes means no entries.
                         if (returnedResultBytes.Length >= 8)                // int - bytes following; int - argument count
                         {
-                            int bufferOffset2 = 0;
+                            int resultOffset = 0;
                             // need to gather result from OnWaitForExecuteComplete and stuff into the dictionary 
-                            int returedResultLen = BitConverter.ToInt32(returnedResultBytes, bufferOffset2);
-                            bufferOffset2 += 4;
+                            int returnedResultLen = BitConverter.ToInt32(returnedResultBytes, resultOffset);
+                            resultOffset += 4;
                             if (returnedResultBytes.Length > 8)                // int - bytes following; int - argument count; 1 arg>= int-bytes following & string
                             {
-                                int argumentCount = BitConverter.ToInt32(returnedResultBytes, bufferOffset2);
-                                bufferOffset2 += 4;
+                                int argumentCount = BitConverter.ToInt32(returnedResultBytes, resultOffset);
+                                resultOffset += 4;
                                 for (int i = 0; i < argumentCount; i++)
                                 {
-                                    int stringLength = BitConverter.ToInt32(returnedResultBytes, bufferOffset2);
-                                    bufferOffset2 += 4;
+                                    int stringLength = BitConverter.ToInt32(returnedResultBytes, resultOffset);
+                                    resultOffset += 4;
                                     // Checked before decoding so a bad length cannot read past the
                                     // end. The throw is caught below: the call returns false and
                                     // keeps any entries already added.
-                                    if (stringLength < 0 || stringLength > returnedResultBytes.Length - bufferOffset2)
+                                    if (stringLength < 0 || stringLength > returnedResultBytes.Length - resultOffset)
                                     {
                                         throw new Exception(String.Format("The command {0} returned an argument length {1} exceeding the {2} bytes left",
-                                            command, stringLength, returnedResultBytes.Length - bufferOffset2));
+                                            command, stringLength, returnedResultBytes.Length - resultOffset));
                                     }
-                                    string temp = System.Text.Encoding.Unicode.GetString(returnedResultBytes, bufferOffset2, stringLength);
-                                    bufferOffset2 += stringLength;
+                                    string entry = System.Text.Encoding.Unicode.GetString(returnedResultBytes, resultOffset, stringLength);
+                                    resultOffset += stringLength;
 
                                     // An entry with no '=' gives -1, so Substring throws and the
                                     // whole call fails.
-                                    int equalsSignPos = temp.IndexOf('=');
-                                    string command2 = temp.Substring(0, equalsSignPos);
-                                    string result = temp.Substring(equalsSignPos + 1);
+                                    int equalsSignPos = entry.IndexOf('=');
+                                    string key = entry.Substring(0, equalsSignPos);
+                                    string value = entry.Substring(equalsSignPos + 1);
                                     // Entries with a blank key are dropped.
-                                    if (!String.IsNullOrWhiteSpace(command2))
+                                    if (!String.IsNullOrWhiteSpace(key))
                                     {
                                         // A repeated key is logged, and the later value wins.
-                                        if (returnedResult.ContainsKey(command2))
+                                        if (returnedResult.ContainsKey(key))
                                         {
                                             Misc.Logger.Instance.LogMessage(String.Format("The command {0} returned key {1} twice with values {2} and {3}",
-                                                command, command2, returnedResult[command2], result), Logger.MessageType.Error);
-                                            returnedResult[command2] = result;
+                                                command, key, returnedResult[key], value), Logger.MessageType.Error);
+                                            returnedResult[key] = value;
                                         }
                                         else
-                                            returnedResult.Add(command2, temp.Substring(equalsSignPos + 1));
+                                            returnedResult.Add(key, value);
                                     }
                                 }
                             }

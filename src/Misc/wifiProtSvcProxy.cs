@@ -32,8 +32,8 @@ namespace wifiProtSL.Misc
         /// Each class in this family keeps its own static instance. The lock, events, socket and
         /// receive state are instance fields, so every instance has its own connection and lock.
         /// </summary>
-        public static wifiProtSvcProxy Instance { get { return instance1; } }
-        private static wifiProtSvcProxy instance1 = new wifiProtSvcProxy(2552);
+        public static wifiProtSvcProxy Instance { get { return instance; } }
+        private static wifiProtSvcProxy instance = new wifiProtSvcProxy(2552);
         /// <summary>
         /// Guards the socket and all state one command's round trip uses. Execute holds it for the
         /// whole send and wait, so each instance has only one command in flight. Monitor locks are
@@ -323,7 +323,6 @@ namespace wifiProtSL.Misc
         /// <returns></returns>
         public virtual bool Execute(string command, out byte[] retVal, params object [] args)
         {
-            DateTime startExec = DateTime.Now;
             // The lock covers connect, send and the whole wait, because the reply fields are
             // shared by every call on this instance.
             lock (protectConnection)

@@ -10,12 +10,12 @@ namespace wifiProtSL.Misc
         /// <summary>
         /// See wifiProtSvcProxy.port comments.
         /// </summary>
-        public static wifiProtSvcProxy2 Instance { get { return instance3; } }
+        public static wifiProtSvcProxy2 Instance { get { return instance; } }
         /// <summary>
         /// Connects on port 2552 but uses the inherited key-value Execute. Its lock and connection
         /// are separate from wifiProtSvcProxy.Instance.
         /// </summary>
-        private static wifiProtSvcProxy2 instance3 = new wifiProtSvcProxy2(2552);
+        private static wifiProtSvcProxy2 instance = new wifiProtSvcProxy2(2552);
 
         /// <summary>
         /// Constructor. Shouldn't be called externally. Use the Instance property.
