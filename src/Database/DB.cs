@@ -46,7 +46,7 @@ namespace wifiProtSL.Database{
         }
 
         /// <summary>
-        /// Added Methof to get True or False
+        /// Added Method to get True or False
         /// </summary>
         public static Boolean bExecuteNonQuery(String commandText, SQLiteParameter[] parameters, bool reportException){
             // Returns false both when db is null and when the command throws, so the caller cannot
@@ -138,7 +138,7 @@ namespace wifiProtSL.Database{
         }
 
         /// <summary>
-        /// Added Methof to get True or False
+        /// Added Method to get True or False
         /// </summary>
         public static Boolean bSetSettingValue(string name, string value) {
             return wifiProtAppController.SetSettingValue(name, value);

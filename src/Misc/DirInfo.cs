@@ -195,7 +195,7 @@ namespace wifiProtSL.Misc
                     // This drops the final trailing '|' so the split does not end with an empty
                     // piece. Unlike the other methods, pieces here are not checked for blanks.
                     sbFninfo.Remove(sbFninfo.Length - 1, 1);
-                    string[] fileArr = ((String)sbFninfo.ToString()).Split('|');
+                    string[] fileArr = sbFninfo.ToString().Split('|');
                     foreach (var s in fileArr)
                     {
                         // A cancel during parsing returns the files added so far with Cancel set.

@@ -118,28 +118,28 @@ namespace wifiProtSL.Misc
 			// taken, so "\\dir\\a.txt\\" becomes "\\dir\\a.txt" and a rooted or network path
 			// keeps its root.
 			this.filePath = fullName = filePath.Trim().TrimEnd('\\').TrimEnd('/');
-			int delimiterIndex, tmpDelimiterIndex, tmpDelimiterIndex1;
+			int backslashIndex, slashIndex, separatorIndex, dotIndex;
 
-			delimiterIndex = fullName.LastIndexOf('\\');
-			tmpDelimiterIndex = fullName.LastIndexOf('/');
+			backslashIndex = fullName.LastIndexOf('\\');
+			slashIndex = fullName.LastIndexOf('/');
 			// The later of the two separators wins, so mixed paths such as "a/b\\c.txt" yield
 			// "c.txt".
-			tmpDelimiterIndex1 = delimiterIndex > tmpDelimiterIndex ? delimiterIndex : tmpDelimiterIndex;
+			separatorIndex = backslashIndex > slashIndex ? backslashIndex : slashIndex;
 
 			// A separator at index 0 is a root, as in "/a.txt", and is split off the name too.
-			if (tmpDelimiterIndex1 >= 0)
-				this.name = fullName.Substring(tmpDelimiterIndex1 + 1);
+			if (separatorIndex >= 0)
+				this.name = fullName.Substring(separatorIndex + 1);
 			else
 				this.name = fullName;
 
 			// The last dot in the whole path is used when it lies in the name, so "dir.v2\\file"
 			// has no extension.
-			tmpDelimiterIndex = fullName.LastIndexOf('.');
+			dotIndex = fullName.LastIndexOf('.');
 
 			// With no dot in the name, or a dot only at the name's start, extension stays null
 			// rather than empty.
-			if (tmpDelimiterIndex > tmpDelimiterIndex1 + 1)
-				this.extension = fullName.Substring(tmpDelimiterIndex + 1);
+			if (dotIndex > separatorIndex + 1)
+				this.extension = fullName.Substring(dotIndex + 1);
 
             // The length is fetched once at construction and does not follow later changes to the
             // file or to FullName.

@@ -124,7 +124,7 @@ namespace wifiProtSL.Misc
                         sb.Append("<" + msgTypeBegin + ">" +
                             DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "; " + message);
                         // A null message throws here and goes to the catch below.
-                        if (message.StartsWith("applicationStart"))
+                        if (message.StartsWith(UserLogEvent.ApplicationStart))
                         {
                             sb.Append("; Version" + App.AppVersion + ": " + App.Version +
                                 "; Unique ID: " + App.UniqueID + "; OS version: " + App.OSVersion);
@@ -193,8 +193,8 @@ namespace wifiProtSL.Misc
         public void LogAndReportException(String message, Exception e)
         {
             // Do not report ThreadAbortException
-            if ((e.GetType()).ToString() == "System.Threading.ThreadAbortException" ||
-                (e.GetType()).ToString() == "System.AppDomainUnloadedException")
+            if (e.GetType().ToString() == "System.Threading.ThreadAbortException" ||
+                e.GetType().ToString() == "System.AppDomainUnloadedException")
             {
                 return;
             }

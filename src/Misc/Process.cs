@@ -56,7 +56,7 @@ namespace wifiProtSL.Misc
 				// bytes of UTF-16 output. Example: a count of 10 means 5 characters.
 				int offset = 0;
 				int retVal = BitConverter.ToInt32(arrReturn, offset);
-				hasExited = (retVal == 0) ? false : true;
+				hasExited = retVal != 0;
 				offset += 4;
 
 				int nLength = BitConverter.ToInt32(arrReturn, offset);

@@ -17,8 +17,6 @@ using System.Threading;
 using System.Windows.Browser;
 using System.Runtime.InteropServices.Automation;
 
-using wifiProtSL.Misc;
-
 namespace wifiProtSL.Misc
 {
     public static class Utils
@@ -176,7 +174,7 @@ namespace wifiProtSL.Misc
         public static bool IconExists(String IconPath)
         {
             // Lower-cased first, so every later lookup gets the lower-case path.
-            String buffer = string.Copy(IconPath.Trim().ToLower());
+            String buffer = IconPath.Trim().ToLower();
 
             buffer = COMHelper.SysUtils.PathUnquoteSpaces(buffer);
 
@@ -207,9 +205,8 @@ namespace wifiProtSL.Misc
         public static void openNormalPage(string website)
         {
             int retVal = -1;
-            String paremterizedUrl = website;
 
-            Logger.Instance.LogMessage("Open URL in browser: " + paremterizedUrl, Logger.MessageType.UserLog);
+            Logger.Instance.LogMessage("Open URL in browser: " + website, Logger.MessageType.UserLog);
 
             try
             {
@@ -218,7 +215,7 @@ namespace wifiProtSL.Misc
                     // The URL is quoted and run as a shell command so it opens in the default
                     // browser; a nonzero result or an exception leaves retVal nonzero and triggers
                     // the fallback below.
-                    retVal = Convert.ToInt32(shell.Run("\"" + paremterizedUrl + "\""));
+                    retVal = Convert.ToInt32(shell.Run("\"" + website + "\""));
                 }
             }
             catch (Exception exc)
@@ -233,7 +230,7 @@ namespace wifiProtSL.Misc
                     using (dynamic shell = AutomationFactory.CreateObject("WScript.Shell"))
                     {
                         // Fallback that names the browser executable directly.
-                        retVal = Convert.ToInt32(shell.Run("iexplore.exe \"" + paremterizedUrl + "\""));
+                        retVal = Convert.ToInt32(shell.Run("iexplore.exe \"" + website + "\""));
                     }
                 }
                 catch (Exception exc)
@@ -245,7 +242,7 @@ namespace wifiProtSL.Misc
 
         public static void openBuyPage()
         {
-            int intForceComparisonTable = GetcomparisonTable(App.AppVersion);
+            int intForceComparisonTable = GetComparisonTable(App.AppVersion);
 
             string currentIp = string.Empty;
             try
@@ -269,7 +266,7 @@ namespace wifiProtSL.Misc
             Utils.openNormalPage(url);
         }
 
-        private static int GetcomparisonTable(App.AppVersionType GuiType)
+        private static int GetComparisonTable(App.AppVersionType GuiType)
         {
             switch (GuiType)
             {
@@ -458,7 +455,7 @@ namespace wifiProtSL.Misc
         {
             if (String.IsNullOrWhiteSpace(dirPath))
             {
-                return false; ;
+                return false;
             }
 
             if (COMHelper.SysUtils.DirectoryExists(dirPath))
@@ -699,7 +696,7 @@ namespace wifiProtSL.Misc
             {
                 // Only the start event also carries the MAC address, and only in the local log;
                 // the web service gets the bare name and value.
-                if (eventName == UserLogEvent.ApplicationStart.ToString())
+                if (eventName == UserLogEvent.ApplicationStart)
                 {
                     Logger.Instance.LogMessage(eventName + ": " + App.GetAddressMAC() + ": " + eventValue, Logger.MessageType.UserLog);
                 }
@@ -805,7 +802,7 @@ namespace wifiProtSL.Misc
                         // The handler is attached before the async call begins, so a quick
                         // completion is not missed; the client is not kept anywhere after this
                         // method returns.
-                        myService.logError2Completed += new EventHandler<LogError.logError2CompletedEventArgs>(logError_logErrorCompleted);
+                        myService.logError2Completed += new EventHandler<LogError.logError2CompletedEventArgs>(logError_logError2Completed);
                         myService.logError2Async(exceptionMessage, App.UniqueID, App.Version + " " + ((ErrorData)data).OSVersion, " ", 2, App.ProductID);
                     }
                 }
@@ -826,7 +823,7 @@ namespace wifiProtSL.Misc
             }
         }
 
-        private static void logError_logErrorCompleted(object sender, LogError.logError2CompletedEventArgs e)
+        private static void logError_logError2Completed(object sender, LogError.logError2CompletedEventArgs e)
         {
             if (e.Error != null)
             {
@@ -838,9 +835,9 @@ namespace wifiProtSL.Misc
         {
             try
             {
-                Thread threadTest = new Thread(start);
-                    
-                threadTest.Start();
+                Thread thread = new Thread(start);
+
+                thread.Start();
             }
             catch (Exception exp)
            {
@@ -852,9 +849,9 @@ namespace wifiProtSL.Misc
         {
             try
             {
-                Thread threadTest = new Thread(start);
+                Thread thread = new Thread(start);
 
-                threadTest.Start(data);
+                thread.Start(data);
             }
             catch (Exception exp)
             {
