@@ -38,7 +38,7 @@ namespace wifiProtSL
 		private void chbxLocationSelect_Click(object sender, RoutedEventArgs e)
 		{
 			// chbxAll stays checked only while every row is.
-			chbxAll.IsChecked = avController.iCollection.All(IsRowChecked);
+			chbxAll.IsChecked = avController.ignoredItems.All(IsRowChecked);
 		}
 
 		private void btnAddFile_Click(object sender, RoutedEventArgs e)
@@ -52,7 +52,7 @@ namespace wifiProtSL
 			{
 				Utils.logUserEvent(UserLogEvent.UserAction, "btnRemove_Click");
 
-				string[] ids = avController.iCollection.Where(IsRowChecked).Select(item => item.Id.ToString()).ToArray();
+				string[] ids = avController.ignoredItems.Where(IsRowChecked).Select(item => item.Id.ToString()).ToArray();
 				if (ids.Length > 0)
 				{
 					StartAction(false, ids);
@@ -78,14 +78,14 @@ namespace wifiProtSL
 
 		private void chbxAll_Click(object sender, RoutedEventArgs e)
 		{
-			foreach (AVThreat item in avController.iCollection)
+			foreach (AVThreat item in avController.ignoredItems)
 			{
 				RowCheckBox(item).IsChecked = chbxAll.IsChecked;
 			}
 		}
 
 		/// <summary>
-		/// Reloads avController.iCollection when the service's ignored-list version differs from
+		/// Reloads avController.ignoredItems when the service's ignored-list version differs from
 		/// the one last read. Runs on the UI thread, which owns the grid's collection.
 		/// </summary>
 		public void UpdateIgnoredItems()
@@ -97,11 +97,11 @@ namespace wifiProtSL
 			string strResultCode = string.Empty;
 			int nResultCode = 0;
 			long nPendingId = 0;
-			if (avController.GetIgnoredItems(ref strResultCode, ref nResultCode, ref nPendingId, avController.iCollection))
+			if (avController.GetIgnoredItems(ref strResultCode, ref nResultCode, ref nPendingId, avController.ignoredItems))
 			{
 				nIgnoredListVersion = status.nIgnoredListVersion;
 			}
-			dgIgnoredAV.ItemsSource = avController.iCollection;
+			dgIgnoredAV.ItemsSource = avController.ignoredItems;
 			chbxAll.IsChecked = false;
 		}
 
@@ -166,7 +166,7 @@ namespace wifiProtSL
 			avController.UpdateStatus();
 
 			// A queued (pending) operation counts as done.
-			e.Result = bDone && (nResultCode == 0 || nResultCode == -2147483638);
+			e.Result = bDone && (nResultCode == 0 || nResultCode == (int)AsyncResultCode.PENDING);
 		}
 
 		/// <summary>

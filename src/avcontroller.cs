@@ -130,7 +130,7 @@ static public class avController
         {
             get
             {
-                status returningStatus=new status();
+                status returningStatus;
 
                 // The status reference is read under the same lock that UpdateStatus takes while
                 // swapping it in, so a reader gets the snapshot from one complete poll and never a
@@ -174,8 +174,8 @@ static public class avController
 
             try
             {
-                int nDummy = 0;
-                long nDummyLong = 0;
+                int nParsed = 0;
+                long nParsedLong = 0;
                 Dictionary<string, string> result = new Dictionary<string, string>();
 
                 if ( wifiProtAvProxy.Instance.Execute(method, result, args) )
@@ -183,7 +183,7 @@ static public class avController
                     if (result.ContainsKey("ResultCode"))
                     {
                         // If the code does not parse, it becomes -1.
-                        nResultCode = Int32.TryParse(result["ResultCode"], out nDummy) ? nDummy : -1;
+                        nResultCode = Int32.TryParse(result["ResultCode"], out nParsed) ? nParsed : -1;
                     }
 
                     if (result.ContainsKey("ResultCodeStr"))
@@ -194,13 +194,13 @@ static public class avController
                     // The service answers with this result code when the operation has been queued
                     // rather than completed, and only then sends a PendingOperationId; the id can
                     // later be compared with the status field nLastProcessedPendingOperationId.
-                    if (-2147483638 == nResultCode)                      // if PENDING operation currently performed
+                    if ((int)AsyncResultCode.PENDING == nResultCode)                      // if PENDING operation currently performed
                     {
                         if (result.ContainsKey("PendingOperationId"))
                         {
                             // If the id does not parse, it becomes 0. Outside the pending case,
                             // nPendingId keeps whatever value the caller passed in.
-                            nPendingId = Int64.TryParse(result["PendingOperationId"], out nDummyLong) ? nDummyLong : 0;
+                            nPendingId = Int64.TryParse(result["PendingOperationId"], out nParsedLong) ? nParsedLong : 0;
                         }
                     }
 
@@ -235,8 +235,8 @@ static public class avController
                 // collection is left empty or only partly filled, and the method returns false.
                 listOfItems.Clear();
 
-                int nDummy = 0;
-                string strDummy = string.Empty;
+                int nParsed = 0;
+                string strItemCount = string.Empty;
                 Dictionary<string, string> result = new Dictionary<string, string>();
 
                 if ( wifiProtAvProxy.Instance.Execute( method, result, null))
@@ -250,13 +250,13 @@ static public class avController
                         if (key == "ResultCode")
                         {
                             // If ResultCode does not parse, it is stored as -1.
-                            nResultCode = Int32.TryParse(result["ResultCode"], out nDummy) ? nDummy : -1;  // if a function finished with error or if PENDING value set, then we won't have data returned by this function
-                            if (-2147483638 == nResultCode)                      // if PENDING operation currently performed
+                            nResultCode = Int32.TryParse(result["ResultCode"], out nParsed) ? nParsed : -1;  // if a function finished with error or if PENDING value set, then we won't have data returned by this function
+                            if ((int)AsyncResultCode.PENDING == nResultCode)                      // if PENDING operation currently performed
                             {
-                                long nDummyl = 0;
+                                long nParsedLong = 0;
                                 if (result.ContainsKey("PendingOperationId"))
                                 {
-                                    nPendingId = Int64.TryParse( result["PendingOperationId"], out nDummyl) ? nDummyl : 0;
+                                    nPendingId = Int64.TryParse( result["PendingOperationId"], out nParsedLong) ? nParsedLong : 0;
                                 }
                             }
                         }
@@ -268,7 +268,7 @@ static public class avController
                         {
                             // The count is read but not used; the number of items comes from the
                             // record keys themselves.
-                            strDummy = result["itemCount"];
+                            strItemCount = result["itemCount"];
                         }
                         else if (key == "PendingOperationId")
                         {
@@ -284,7 +284,7 @@ static public class avController
                             string[] parts = result[key].Split(new string[] { "(*)" }, StringSplitOptions.None);
                             int nTstamp = 0;
                             long nThreatId = 0;
-                            int LastActionResult = 0;
+                            int nLastActionResult = 0;
 
                             // Fields that do not parse leave the AVThreat default for that
                             // property, and the record is still added.
@@ -301,9 +301,9 @@ static public class avController
                                 threat.FoundDateTime = string.Format("{0}-{1}", dt.ToShortDateString(), dt.ToShortTimeString());
                             }
 
-                            if (Int32.TryParse(parts[6], out LastActionResult))
+                            if (Int32.TryParse(parts[6], out nLastActionResult))
                             {
-                                threat.LastActionResult = LastActionResult;
+                                threat.LastActionResult = nLastActionResult;
                             }
 
                             // parts[5] is aditional string we can ignore
@@ -369,7 +369,7 @@ static public class avController
         /// the try in ExecuteFunction, so a null array or a null element throws straight to the
         /// caller.
         /// </summary>
-        private static void AppendItemsToArgs( ref List<KeyValuePair<string, string>> args,
+        private static void AppendItemsToArgs( List<KeyValuePair<string, string>> args,
                                                string[] items)
         {
             string key;
@@ -384,7 +384,7 @@ static public class avController
             foreach (string item in items)
             {
                 key = string.Format("item{0}", ++nCount);
-                value = item.ToString();
+                value = item;
                 args.Add(new KeyValuePair<string, string>(key, value));
             }
         }
@@ -431,9 +431,9 @@ static public class avController
         /// ExecuteReadCollection clears and refills whichever one is passed in, so it should be
         /// called on the thread that owns any bound UI.
         /// </summary>
-        public static ObservableCollection<AVThreat> iCollection = new ObservableCollection<AVThreat>();
-        public static ObservableCollection<AVThreat> tCollection = new ObservableCollection<AVThreat>();
-        public static ObservableCollection<AVThreat> qCollection = new ObservableCollection<AVThreat>();
+        public static ObservableCollection<AVThreat> ignoredItems = new ObservableCollection<AVThreat>();
+        public static ObservableCollection<AVThreat> foundThreats = new ObservableCollection<AVThreat>();
+        public static ObservableCollection<AVThreat> quarantinedItems = new ObservableCollection<AVThreat>();
 
         public static bool GetQuarantinedItems( ref string strResultCode, 
                                                 ref int nResultCode,
@@ -491,7 +491,7 @@ static public class avController
 
         public static bool ProcessFoundThreat( string sReason,
                                                string[] items,      // items should be the full paths of the found threat files/folders
-                                               ThreatAction threadAction,
+                                               ThreatAction threatAction,
                                                ref string strResultCode,
                                                ref int nResultCode,
                                                ref long nPendingId)
@@ -500,9 +500,9 @@ static public class avController
 
             args.Add(new KeyValuePair<string, string>("reason", sReason));
             // The action goes out as its numeric value: 1, 2 or 4.
-            args.Add(new KeyValuePair<string, string>("action", ((int)threadAction).ToString()));
+            args.Add(new KeyValuePair<string, string>("action", ((int)threatAction).ToString()));
             
-            AppendItemsToArgs( ref args, items);
+            AppendItemsToArgs( args, items);
             
             return ExecuteFunction("av.ProcessFoundThreat", ref strResultCode, ref nResultCode, ref nPendingId, args);
         }
@@ -527,7 +527,7 @@ static public class avController
 
             args.Add(new KeyValuePair<string, string>("reason", sReason));
 
-            AppendItemsToArgs( ref args, items);
+            AppendItemsToArgs( args, items);
 
             return ExecuteFunction("av.AddIgnoredItem", ref strResultCode, ref nResultCode, ref nPendingId, args);
         }
@@ -554,7 +554,7 @@ static public class avController
 
             args.Add(new KeyValuePair<string, string>("reason", sReason));
 
-            AppendItemsToArgs(ref args, items);
+            AppendItemsToArgs(args, items);
 
             return ExecuteFunction("av.RemoveIgnoredItem", ref strResultCode, ref nResultCode, ref nPendingId, args);
         }
@@ -584,7 +584,7 @@ static public class avController
 
             args.Add(new KeyValuePair<string, string>("reason", sReason));
 
-            AppendItemsToArgs(ref args, items);
+            AppendItemsToArgs(args, items);
 
             return ExecuteFunction("av.QuarantineRestore", ref strResultCode, ref nResultCode, ref nPendingId, args);
         }
@@ -599,14 +599,14 @@ static public class avController
 
             args.Add(new KeyValuePair<string, string>("reason", sReason));
 
-            AppendItemsToArgs(ref args, items);
+            AppendItemsToArgs(args, items);
 
             // The service-side method name here is QuarantineRemove, not QuarantineDelete.
             return ExecuteFunction("av.QuarantineRemove", ref strResultCode, ref nResultCode, ref nPendingId, args);
         }
 
         public static bool SetAVInstallationUserChoice( string sReason,
-                                                        bool bActivateOnAccessscan,
+                                                        bool bActivateOnAccessScan,
                                                         ref string strResultCode,
                                                         ref int nResultCode,
                                                         ref long nPendingId)
@@ -615,7 +615,7 @@ static public class avController
 
             args.Add(new KeyValuePair<string, string>("reason", sReason));
             // The flag is sent as "1" or "0".
-            args.Add(new KeyValuePair<string, string>("bActivateOnAccess", bActivateOnAccessscan ? "1" : "0"));
+            args.Add(new KeyValuePair<string, string>("bActivateOnAccess", bActivateOnAccessScan ? "1" : "0"));
 
             return ExecuteFunction("av.SetAVInstallationUserChoice", ref strResultCode, ref nResultCode, ref nPendingId, args);
         }

@@ -309,7 +309,7 @@ namespace wifiProtSL
         {
             get
             {
-                status result = new status();
+                status result;
                 // The reader and UpdateStatus take the same lock object, so the reference cannot
                 // be swapped while the snapshot and its dictionary are read.
                 lock (statusLock)
@@ -379,7 +379,7 @@ namespace wifiProtSL
                     if (returnedResult.ContainsKey("ResultCodeStr")) strResultCode = returnedResult["ResultCodeStr"];
 
                     // error of SendAllUserLogs() meana already processed and communicated result, so it is not really an error
-                    if (-2147483638 == nResultCode && returnedResult.ContainsKey("PendingOperationId"))
+                    if ((int)AsyncResultCode.PENDING == nResultCode && returnedResult.ContainsKey("PendingOperationId"))
                     {
                         nPendingId = (long.TryParse(returnedResult["PendingOperationId"], out nPendingIdLong)) ? nPendingIdLong : 0;
                     }
@@ -631,7 +631,7 @@ namespace wifiProtSL
                 const int nRetries = 180;
                 int nExitCode = -1;
                 int nErrorCount = 0;
-                DateTime date1 = DateTime.Now;
+                DateTime startTime = DateTime.Now;
 
                 // wait till termination for the process is reported
                 while (processId != 0)
@@ -647,7 +647,7 @@ namespace wifiProtSL
                     if (nErrorCount > nRetries)
                     {
                         res = false;
-                        Logger.Instance.LogMessage(string.Format("InstallAVComponent start failed, it timed out ({0}s)", (DateTime.Now - date1).TotalSeconds), Logger.MessageType.Error);
+                        Logger.Instance.LogMessage(string.Format("InstallAVComponent start failed, it timed out ({0}s)", (DateTime.Now - startTime).TotalSeconds), Logger.MessageType.Error);
                         break;
                     }
                     // check again after a while
@@ -663,7 +663,7 @@ namespace wifiProtSL
                 if (processId == 0)
                 {
                     res = false;
-                    Logger.Instance.LogMessage(string.Format("InstallAVComponent start failed"), Logger.MessageType.Error);
+                    Logger.Instance.LogMessage("InstallAVComponent start failed", Logger.MessageType.Error);
                 }
                 else if (nExitCode != 0)
                 {
@@ -672,7 +672,7 @@ namespace wifiProtSL
                 }
                 else
                 {
-                    Logger.Instance.LogMessage(string.Format("InstallAVComponent succeeded"), Logger.MessageType.Info);
+                    Logger.Instance.LogMessage("InstallAVComponent succeeded", Logger.MessageType.Info);
                 }
 
             }
@@ -822,14 +822,14 @@ namespace wifiProtSL
                         // lands in the catch, which returns Scan_Failed.
                         while (i < splitDevice.Length - 1 && splitDevice.Length > 0)
                         {
-                            var p0 = splitDevice[++i];
-                            var p1 = splitDevice[++i];
-                            var p2 = splitDevice[++i];
-                            var p3 = splitDevice[++i];
-                            var p4 = splitDevice[++i].ToLower() == "true" ? 1 : 0;
-                            var p5 = splitDevice[++i].ToLower() == "true" ? 1 : 0;
+                            var mac = splitDevice[++i];
+                            var ip = splitDevice[++i];
+                            var name = splitDevice[++i];
+                            var description = splitDevice[++i];
+                            var isNewDevice = splitDevice[++i].ToLower() == "true";
+                            var isTrusted = splitDevice[++i].ToLower() == "true";
 
-                            Device device = new Device(p0, p1, p2, p3, p4 != 0, p5 != 0);
+                            Device device = new Device(mac, ip, name, description, isNewDevice, isTrusted);
                             devices.Add(device);
                         }
                     }
@@ -1195,7 +1195,7 @@ namespace wifiProtSL
         {
 
             if (element == null) return sDefault;
-            return element.Value.ToString();
+            return element.Value;
 
         }
         internal static double GetDouble(XElement element, double fDefault = 0)
@@ -1219,19 +1219,19 @@ namespace wifiProtSL
 
             p.sProfileXml = xmlString;
             p.sInterfaceUUID = GetString(GetTag(xn, "InterfaceUUID"), "");
-            p.isKnownPassword = GetString(GetTag(xn, "knownpassword"), "false").ToLower() == "true" ? true : false;
+            p.isKnownPassword = GetString(GetTag(xn, "knownpassword"), "false").ToLower() == "true";
             p.sName = GetString(GetTag(xn, "name"), "");
             p.sHex = GetString(GetTag(xn, "hex"), "");
             p.sConnectionType = GetString(GetTag(xn, "connectionType"), "");
             p.sAuthentication = GetString(GetTag(xn, "authentication"), "");
             p.sEncryption = GetString(GetTag(xn, "encryption"), "");
-            p.bUseOneX = GetString(GetTag(xn, "useOneX"), "false").ToLower() == "true" ? true : false;
+            p.bUseOneX = GetString(GetTag(xn, "useOneX"), "false").ToLower() == "true";
             p.sKeyType = GetString(GetTag(xn, "keyType"), "");
             p.sProtected = GetString(GetTag(xn, "protected"), "false");
             p.sKeyMaterial = GetString(GetTag(xn, "keyMaterial"), "");
             // A missing tag gives 0, not the -1 set by the constructor.
             p.fPasswordComplexity = GetDouble(GetTag(xn, "passwordcomplexity"), 0);
-            p.isConnected = GetString(GetTag(xn, "isConnected"), "false").ToLower() == "true" ? true : false;
+            p.isConnected = GetString(GetTag(xn, "isConnected"), "false").ToLower() == "true";
 
             return p;
         }
