@@ -181,8 +181,8 @@ namespace wifiProtSL
 		{
 		  // Unchecked and indeterminate both store "0". Either way the click also closes the box
 		  // with true.
-		  bool? b = (sender as CheckBox).IsChecked;
-		  if ((b == true) && (b != null))
+		  bool? isChecked = (sender as CheckBox).IsChecked;
+		  if (isChecked == true)
 		  {
 			  DB.SetSettingValue("FreeModeBox", "1");
 		  }

@@ -91,7 +91,7 @@ namespace wifiProtSL
                             {
                                 valueKind = (RegistryValueKind)Enum.ToObject(typeof(RegistryValueKind), Convert.ToInt32(parts[1]));
 
-                                Byte[] data = (Byte[])Convert.FromBase64String(parts[2]);
+                                Byte[] data = Convert.FromBase64String(parts[2]);
                                 if (data != null && data.Length >= 0)
                                 {
                                     switch (valueKind)
