@@ -384,7 +384,7 @@ static public class avController
             foreach (string item in items)
             {
                 key = string.Format("item{0}", ++nCount);
-                value = item;
+                value = item.ToString();
                 args.Add(new KeyValuePair<string, string>(key, value));
             }
         }
